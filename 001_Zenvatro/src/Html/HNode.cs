@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Zenvatro.Description;
 
 namespace Zenvatro.Html
 {

@@ -34,13 +34,13 @@ namespace Zenvatro.Html
         {
             _dataBase = new Dictionary<HAttributeType, ConverterDataBase>();
 
-            // Base and Target register their text as object, not string, so Get<string> never
+            // Unknown and None register their text as object, not string, so Get<string> never
             // returns them and GetLinkedType gives typeof(object) for them.
-            _dataBase.Add(HAttributeType.Base, new ValueParser<object>(val => val.ToString(), (string str, out object result) =>
+            _dataBase.Add(HAttributeType.Unknown, new ValueParser<object>(val => val.ToString(), (string str, out object result) =>
 
             {             result =str;             return true;         }));
 
-            _dataBase.Add(HAttributeType.Target, new ValueParser<object>(val => val.ToString(), (string str, out object result) =>
+            _dataBase.Add(HAttributeType.None, new ValueParser<object>(val => val.ToString(), (string str, out object result) =>
 
             {             result =str;             return true;         }));
 
@@ -60,11 +60,11 @@ namespace Zenvatro.Html
 
             _dataBase.Add(HAttributeType.DateTime, new ValueParser<DateTimeOffset>(val => val.ToString("yyyy-MM-dd'T'hh:mm:ssK"), DateTimeOffset.TryParse));
 
-            _dataBase.Add(HAttributeType.Char, new ValueParser<char>(val => val.ToString(), (string str, out char result) =>
+            _dataBase.Add(HAttributeType.Character, new ValueParser<char>(val => val.ToString(), (string str, out char result) =>
 
                 {                     if (str.Length == 1)                     {                         result = str[0];                         return true;                     }                     result = '\0';                     return false;                 }));
 
-            _dataBase.Add(HAttributeType.Charset, new ValueParser<string[]>(val => string.Join(" ", val), (string str, out string[] result) =>
+            _dataBase.Add(HAttributeType.ClassList, new ValueParser<string[]>(val => string.Join(" ", val), (string str, out string[] result) =>
 
                 {                     result = str.Split(whiteSpace, StringSplitOptions.RemoveEmptyEntries);                     return true;                 }));
 
