@@ -1248,7 +1248,7 @@ namespace ZalvaVik {
 			// back afterwards because Options.HtmlFormat is shared with every other format call.
 			if (hDoc.Element("?xml") != null) {
 				var format = Options.HtmlFormat.FormatType;
-				Options.HtmlFormat.FormatType = m::SaveFormat.NotFormat;
+				Options.HtmlFormat.FormatType = m::SaveFormat.None;
 				txtHtml.Paste(hDoc.ToString(0, Options.HtmlFormat));
 				Options.HtmlFormat.FormatType = format;
 			} else {
@@ -1833,7 +1833,7 @@ namespace ZalvaVik {
 				// FirstOrDefault is used for its side effect. Only the first element or text node
 				// whose parse range strictly contains the caret is marked.
 				hDoc.DescendantNodes().FirstOrDefault(m => {
-					if (m.NodeType != m::HNodeType.Element && m.NodeType != m::HNodeType.InnerText)
+					if (m.NodeType != m::HNodeType.Element && m.NodeType != m::HNodeType.Text)
 						return false;
 					var info = m.Annotations<m::HParseInfo>();
 					if (info.Any(p => p.Index < index && index < p.Index + p.Length)) {

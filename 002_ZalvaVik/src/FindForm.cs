@@ -10,12 +10,6 @@ namespace ZalvaVik
 {
 	public partial class FindForm : Form
 	{
-		public enum FindFormMode
-		{
-			Find,
-			Replace
-		}
-
 		private EditForm parent;
 
 		public FindForm(EditForm parent)

@@ -21,7 +21,7 @@ namespace ZalvaVik
 
 
 			IndentType indent = Options.HtmlFormat.IndentType;
-			if(indent == IndentType.Tab) {
+			if(indent == IndentType.TabChar) {
 				//タブ
 				this.rdoTab.Checked = true;
 			} else {
@@ -37,7 +37,7 @@ namespace ZalvaVik
 			this.chkFont.Checked = Options.FontConvert;
 			this.chkCenter.Checked = Options.CenterConvert;
 			//大文字変換
-			this.chkNameUpper.Checked = (Options.HtmlFormat.FormatType == SaveFormat.UpperName);
+			this.chkNameUpper.Checked = (Options.HtmlFormat.FormatType == SaveFormat.ElementNameToUpper);
 
 			// Boxes can be checked while disabled. The OmitEnd assignment above enables them
 			// through CheckedChanged only when it becomes true.
@@ -59,8 +59,8 @@ namespace ZalvaVik
 
 			// Names are shown one per line. btnOK_Click splits on spaces and line breaks and drops
 			// empty entries, so blank lines are ignored.
-			txtInline.Text = string.Join(Environment.NewLine, Options.Inline);
-			txtBlock.Text = string.Join(Environment.NewLine, Options.Block);
+			txtInline.Text = string.Join<EName>(Environment.NewLine, Options.Inline);
+			txtBlock.Text = string.Join<EName>(Environment.NewLine, Options.Block);
 
 			this.chkAutoComplete.Checked = Options.AutoComplete;
 			this.chkSyntaxHighlight.Checked = Options.SyntaxHighlight;
@@ -95,11 +95,11 @@ namespace ZalvaVik
 		/// </summary>
 		private void btnOK_Click(object sender, EventArgs e) {
 			if(this.rdoTab.Checked)
-				Options.HtmlFormat.IndentType = IndentType.Tab;
+				Options.HtmlFormat.IndentType = IndentType.TabChar;
 			else
 				Options.HtmlFormat.IndentType = (IndentType)this.nudSpaceCount.Value;
-			// Any FormatType other than UpperName is saved back as None.
-			Options.HtmlFormat.FormatType = this.chkNameUpper.Checked ? SaveFormat.UpperName : SaveFormat.None;
+			// Any FormatType other than ElementNameToUpper is saved back as None.
+			Options.HtmlFormat.FormatType = this.chkNameUpper.Checked ? SaveFormat.ElementNameToUpper : SaveFormat.None;
 			Options.OmitEnd = this.chkOmitEndTag.Checked;
 			Options.FontConvert = this.chkFont.Checked;
 			Options.CenterConvert = this.chkCenter.Checked;

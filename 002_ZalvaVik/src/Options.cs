@@ -280,9 +280,9 @@ namespace ZalvaVik
 			// list in the file gives an empty array, not the defaults.
 			Options.Omittable = doc.IdOf("omit-end").Elements().Select(e => (EName)(string)e).ToArray();
 			Options.OmitEnd = (bool?)doc.IdOf("omit-end-enable") ?? false;
-			// The file only records whether output is upper case. Any FormatType other than Caps
+			// The file only records whether output is upper case. Any FormatType other than ElementNameToUpper
 			// is saved as false and reloads as default(SaveFormat).
-			Options.HtmlFormat.FormatType = ((bool?)doc.IdOf("upper") ?? false) ? SaveFormat.Caps : default(SaveFormat);
+			Options.HtmlFormat.FormatType = ((bool?)doc.IdOf("upper") ?? false) ? SaveFormat.ElementNameToUpper : default(SaveFormat);
 			// A missing indent value defaults to 2, and the byte is cast straight into IndentType.
 			Options.HtmlFormat.IndentType = unchecked((IndentType)((byte?)doc.IdOf("indent") ?? 2));
 
@@ -335,7 +335,7 @@ namespace ZalvaVik
 			nb.Add(new HElement("p", HAttribute.Create("id", "font-size"), Options.EditFont.SizeInPoints));
 			nb.Add(new HElement("p", HAttribute.Create("id", "font-family"), Options.EditFont.FontFamily.Name));
 			nb.Add(new HElement("p", HAttribute.Create("id", "font-style"), (int)Options.EditFont.Style));
-			nb.Add(new HElement("p", HAttribute.Create("id", "upper"), Options.HtmlFormat.FormatType == SaveFormat.Caps));
+			nb.Add(new HElement("p", HAttribute.Create("id", "upper"), Options.HtmlFormat.FormatType == SaveFormat.ElementNameToUpper));
 			// font and center are written but never read by LoadHtml, so FontConvert and
 			// CenterConvert keep their Reset values after reload.
 			nb.Add(new HElement("p", HAttribute.Create("id", "font"), Options.FontConvert));

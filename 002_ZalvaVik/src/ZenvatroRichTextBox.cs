@@ -12,12 +12,6 @@ namespace ZalvaVik
 	using System.ComponentModel;
 
 	/// <summary>
-	/// 行の編集に関するイベントを格納するクラスオブジェクトにバインドするイベントハンドラの書式を指定してください。
-	/// このデリゲートの処理はUIスレッドで実行されます。
-	/// </summary>
-	public delegate void LineEditEventHandler(object sender, LineEditEventArgs e);
-
-	/// <summary>
 	/// 編集支援機能を持ったRichTextBoxです。
 	/// </summary>
 	public class ZenvatroRichTextBox : RichTextBox
