@@ -1208,7 +1208,7 @@ namespace ZalvaVik {
 								style += " font-size: small;";
 								break;
 							case "4":
-								style += " font-size: mediam;";
+								style += " font-size: medium;";
 								break;
 							case "5":
 								style += " font-size: large;";

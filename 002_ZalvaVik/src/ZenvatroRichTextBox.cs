@@ -74,6 +74,8 @@ namespace ZalvaVik
 		}
 		bool _efLocked_;
 
+		static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
+
 		int ud_start;
 		int ud_length;
 		int ud_scroll;
@@ -124,6 +126,18 @@ namespace ZalvaVik
 			// EM_LINESCROLL takes a relative count, so the target line is turned into a delta from
 			// the current first visible line, e.g. going from 10 to 4 sends -6.
 			set { SendMessage(Handle, EM_LINESCROLL, 0, value - this.FirstVisibleLine); }
+		}
+		/// <summary>
+		/// 選択されている文字数を取得・設定します。
+		/// </summary>
+		/// <remarks>
+		/// Mono counts each line break inside the selection twice here, so there the length of
+		/// the selected text is returned instead.
+		/// </remarks>
+		public override int SelectionLength
+		{
+			get { return IsMono ? SelectedText.Length : base.SelectionLength; }
+			set { base.SelectionLength = value; }
 		}
 		/// <summary>
 		/// ドロップされたファイル名を挿入する文字列に変換する関数を取得・設定します。
@@ -244,9 +258,11 @@ namespace ZalvaVik
 			ud_scroll = FirstVisibleLine;
 
 			// The flag is cleared before locking so it stays false for the whole action, including
-			// handlers that try to set it.
+			// handlers that try to set it. A nested update finds the lock held and leaves it to the
+			// outermost update.
 			eventFlag = false;
 
+			bool outermost = !_efLocked_;
 			_efLocked_ = true;
 
 			BeginUpdate();
@@ -269,10 +285,13 @@ namespace ZalvaVik
 			
 			EndUpdate();
 
-			_efLocked_ = false;
+			if (outermost)
+			{
+				_efLocked_ = false;
 
-			// This always leaves events on, even if they were off before the call.
-			eventFlag = true;
+				// This always leaves events on, even if they were off before the call.
+				eventFlag = true;
+			}
 		}
 
 		#region マーク制御
@@ -738,6 +757,9 @@ namespace ZalvaVik
 				prcsKey = false;
 			}
 			if (SafeKeyDown != null) { SafeKeyDown(this, e); }
+			// Mono types Tab on key-down unless it is handled; it is typed in OnKeyPress instead,
+			// after the KeyPress handlers, as Windows does.
+			if (IsMono && e.KeyCode == Keys.Tab) { e.Handled = true; }
 			if(!e.Handled)
 			{
 				switch (e.KeyCode)
@@ -768,11 +790,36 @@ namespace ZalvaVik
 		}
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
+			// Windows applies Backspace and Enter on key-down, before KeyPress. Mono applies them
+			// after KeyPress and only when it is left unhandled, so under Mono they are applied
+			// here first and then marked handled.
+			if (IsMono && (e.KeyChar == '\b' || e.KeyChar == '\r'))
+			{
+				if (e.KeyChar == '\r')
+					SelectedText = "\n";
+				else if (SelectionLength > 0 || SelectionStart > 0)
+				{
+					// The character to delete is selected without raising caret events.
+					bool flag = eventFlag;
+					eventFlag = false;
+					if (SelectionLength == 0) Select(SelectionStart - 1, 1);
+					eventFlag = flag;
+					SelectedText = "";
+				}
+				base.OnKeyPress(e);
+				e.Handled = true;
+				return;
+			}
 			base.OnKeyPress(e);
 			// Backspace and Enter are already handled in OnKeyDown.
 			if (e.KeyChar != '\b' && e.KeyChar != '\r')
 			{
 				PreBeginEdit(EditEventState.InputKey);
+				if (IsMono && e.KeyChar == '\t' && !e.Handled)
+				{
+					SelectedText = "\t";
+					e.Handled = true;
+				}
 			}
 		}
 
