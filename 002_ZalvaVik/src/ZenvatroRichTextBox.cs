@@ -219,6 +219,19 @@ namespace ZalvaVik
 		}
 
 		/// <summary>
+		/// 指定した範囲を選択します。
+		/// </summary>
+		/// <remarks>
+		/// Mono can keep part of the old selection when a new one is set over it, so there the
+		/// caret is first put at the start.
+		/// </remarks>
+		public new void Select(int start, int length)
+		{
+			if (IsMono) base.Select(start, 0);
+			base.Select(start, length);
+		}
+
+		/// <summary>
 		/// タブ位置を一気に更新するメソッド。
 		/// </summary>
 		/// <param name="indents"></param>
