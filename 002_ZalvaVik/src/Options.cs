@@ -231,7 +231,7 @@ namespace ZalvaVik
 			// a file without a window entry opens smaller than a fresh install.
 			Options.WindowSize = new Size((int?)doc.IdOf("width") ?? 620, (int?)doc.IdOf("height") ?? 460);
 			// ショートカットキーをロードします
-			foreach (var item in doc.IdOf("short-cut-keys").Elements())
+			foreach (var item in (doc.IdOf("short-cut-keys")?.Elements() ?? Enumerable.Empty<HElement>()))
 			{
 				Keys key;
 				if (!Enum.TryParse(item.GetAttributeText("key"), out key))
@@ -277,8 +277,8 @@ namespace ZalvaVik
 				Options.EditFont = new Font("ＭＳ ゴシック", 11.25f);
 			}
 			// Omittable, Inline and Block replace the Reset lists completely. Writing an empty
-			// list in the file gives an empty array, not the defaults.
-			Options.Omittable = doc.IdOf("omit-end").Elements().Select(e => (EName)(string)e).ToArray();
+			// list in the file, or none, gives an empty array, not the defaults.
+			Options.Omittable = (doc.IdOf("omit-end")?.Elements() ?? Enumerable.Empty<HElement>()).Select(e => (EName)(string)e).ToArray();
 			Options.OmitEnd = (bool?)doc.IdOf("omit-end-enable") ?? false;
 			// The file only records whether output is upper case. Any FormatType other than ElementNameToUpper
 			// is saved as false and reloads as default(SaveFormat).
@@ -286,8 +286,8 @@ namespace ZalvaVik
 			// A missing indent value defaults to 2, and the byte is cast straight into IndentType.
 			Options.HtmlFormat.IndentType = unchecked((IndentType)((byte?)doc.IdOf("indent") ?? 2));
 
-			Options.Inline = doc.IdOf("inline").Elements().Select(e => (EName)(string)e).ToArray();
-			Options.Block = doc.IdOf("block").Elements().Select(e => (EName)(string)e).ToArray();
+			Options.Inline = (doc.IdOf("inline")?.Elements() ?? Enumerable.Empty<HElement>()).Select(e => (EName)(string)e).ToArray();
+			Options.Block = (doc.IdOf("block")?.Elements() ?? Enumerable.Empty<HElement>()).Select(e => (EName)(string)e).ToArray();
 
 			return true;
 		}
