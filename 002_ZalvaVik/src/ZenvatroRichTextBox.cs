@@ -232,6 +232,26 @@ namespace ZalvaVik
 		}
 
 		/// <summary>
+		/// すべての文字を選択します。
+		/// </summary>
+		public new void SelectAll()
+		{
+			Select(0, TextLength);
+		}
+
+		/// <summary>
+		/// 選択範囲の先頭がある行の最初の文字位置を返します。
+		/// </summary>
+		/// <remarks>
+		/// Windows answers for the line where the selection starts; Mono answers for the line of
+		/// the caret, at the end of a selection, so there the start is looked up.
+		/// </remarks>
+		public new int GetFirstCharIndexOfCurrentLine()
+		{
+			return IsMono ? GetFirstCharIndexFromLine(GetLineFromCharIndex(SelectionStart)) : base.GetFirstCharIndexOfCurrentLine();
+		}
+
+		/// <summary>
 		/// タブ位置を一気に更新するメソッド。
 		/// </summary>
 		/// <param name="indents"></param>

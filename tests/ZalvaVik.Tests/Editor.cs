@@ -81,7 +81,7 @@ namespace ZalvaVik.Tests
 			var type = target as Type ?? target.GetType();
 			var method = type.GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length);
 			try { return method.Invoke(target is Type ? null : target, args); }
-			catch (TargetInvocationException ex) { throw ex.InnerException; }
+			catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); throw; }
 		}
 
 		/// <summary>Clicks a menu item or handler that takes (sender, EventArgs).</summary>
@@ -156,6 +156,22 @@ namespace ZalvaVik.Tests
 				box.Close();
 			}, action);
 			return text;
+		}
+
+		/// <summary>Answers the save dialog that action shows with the given file.</summary>
+		public static void SaveAs(string path, Action action)
+		{
+			WhileModal(f => f.GetType().Name == "DialogForm", dialog =>
+			{
+				dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+				dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+			}, action);
+		}
+
+		/// <summary>A control of a window by its name.</summary>
+		public static T Control<T>(Control window, string name) where T : Control
+		{
+			return (T)window.Controls.Find(name, true).Single();
 		}
 
 		/// <summary>A folder with a small site in it: index.html linking css/style.css, and an image.</summary>
