@@ -1407,8 +1407,13 @@ namespace ZalvaVik {
 		/// ヘルプの表示
 		/// </summary>
 		void ヘルプの表示(object sender, EventArgs e) {
-			// The manual is looked up next to the executable.
-			Process.Start(Path.GetFullPath(Application.StartupPath + "/マニュアル.html"));
+			// The manual is looked up next to the executable. Outside Windows the desktop's browser
+			// is asked through xdg-open, since opening a document by its name needs Windows' shell.
+			var manual = Path.GetFullPath(Application.StartupPath + "/マニュアル.html");
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+				Process.Start("xdg-open", "\"" + manual + "\"");
+			else
+				Process.Start(manual);
 		}
 
 		/// <summary>
