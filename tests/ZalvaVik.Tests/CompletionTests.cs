@@ -9,6 +9,7 @@ using Xunit;
 namespace ZalvaVik.Tests
 {
 	/// <summary>Jobs 16 to 18: auto-completion, syntax highlighting, emphasis.</summary>
+	[Collection("Editor")]
 	public class CompletionTests : IDisposable
 	{
 		readonly EditForm form = Editor.Open();

@@ -8,6 +8,7 @@ using Xunit;
 namespace ZalvaVik.Tests
 {
 	/// <summary>Jobs 8 to 11 and 19: saving, editing, find and replace, formatting, editing aids.</summary>
+	[Collection("Editor")]
 	public class EditingTests : IDisposable
 	{
 		readonly EditForm form = Editor.Open();

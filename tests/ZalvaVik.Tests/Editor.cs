@@ -11,35 +11,49 @@ using Xunit;
 namespace ZalvaVik.Tests
 {
 	/// <summary>
+	/// The program reads settings/ beside Application.StartupPath, which under the test host is
+	/// the host's folder: the shipped files are put there for the tests of the editor and removed
+	/// after them.
+	/// </summary>
+	public sealed class StartupFolder : IDisposable
+	{
+		readonly string start = Application.StartupPath;
+		readonly string[] created;
+		readonly bool manual;
+
+		public StartupFolder()
+		{
+			var home = AppDomain.CurrentDomain.BaseDirectory;
+			if (Path.GetFullPath(start).TrimEnd('/') == Path.GetFullPath(home).TrimEnd('/'))
+			{
+				created = new string[0];
+				return;
+			}
+			created = new[] { "settings", "config" }.Where(d => !Directory.Exists(Path.Combine(start, d))).ToArray();
+			manual = !File.Exists(Path.Combine(start, "マニュアル.html"));
+			Directory.CreateDirectory(Path.Combine(start, "settings"));
+			foreach (var file in Directory.GetFiles(Path.Combine(home, "settings")))
+				File.Copy(file, Path.Combine(start, "settings", Path.GetFileName(file)), true);
+			File.Copy(Path.Combine(home, "マニュアル.html"), Path.Combine(start, "マニュアル.html"), true);
+		}
+
+		public void Dispose()
+		{
+			foreach (var d in created.Where(d => Directory.Exists(Path.Combine(start, d))))
+				Directory.Delete(Path.Combine(start, d), true);
+			if (manual) File.Delete(Path.Combine(start, "マニュアル.html"));
+		}
+	}
+
+	[CollectionDefinition("Editor")]
+	public class EditorCollection : ICollectionFixture<StartupFolder> { }
+
+	/// <summary>
 	/// Starts the editor as Program does (Options.Load, then new EditForm) and reaches into it.
 	/// </summary>
 	static class Editor
 	{
 		const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-
-		/// <summary>
-		/// The program reads settings/ beside Application.StartupPath, which under the test host is
-		/// the host's folder: the shipped files are put there for the run and removed after it.
-		/// </summary>
-		static Editor()
-		{
-			var start = Application.StartupPath;
-			var home = AppDomain.CurrentDomain.BaseDirectory;
-			if (Path.GetFullPath(start).TrimEnd('/') == Path.GetFullPath(home).TrimEnd('/'))
-				return;
-			var created = new[] { "settings", "config" }.Where(d => !Directory.Exists(Path.Combine(start, d))).ToArray();
-			Directory.CreateDirectory(Path.Combine(start, "settings"));
-			foreach (var file in Directory.GetFiles(Path.Combine(home, "settings")))
-				File.Copy(file, Path.Combine(start, "settings", Path.GetFileName(file)), true);
-			var manual = !File.Exists(Path.Combine(start, "マニュアル.html"));
-			File.Copy(Path.Combine(home, "マニュアル.html"), Path.Combine(start, "マニュアル.html"), true);
-			AppDomain.CurrentDomain.ProcessExit += (s, e) =>
-			{
-				foreach (var d in created.Where(d => Directory.Exists(Path.Combine(start, d))))
-					Directory.Delete(Path.Combine(start, d), true);
-				if (manual) File.Delete(Path.Combine(start, "マニュアル.html"));
-			};
-		}
 
 		public static string ConfigFile { get { return Application.StartupPath + "/config/" + Environment.UserName + ".html"; } }
 

@@ -8,6 +8,7 @@ using Xunit;
 namespace ZalvaVik.Tests
 {
 	/// <summary>Jobs 3 to 7: the file pane, opening files, CSS auto-load, new files, drag and drop.</summary>
+	[Collection("Editor")]
 	public class FilePaneTests : IDisposable
 	{
 		readonly string site = Editor.Site();

@@ -8,6 +8,7 @@ using Zenvatro.Html;
 namespace ZalvaVik.Tests
 {
 	/// <summary>Job 1 (start) and job 2 (options saved on exit and restored).</summary>
+	[Collection("Editor")]
 	public class StartupTests
 	{
 		[Fact]

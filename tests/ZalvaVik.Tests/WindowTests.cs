@@ -10,6 +10,7 @@ using Zenvatro.Html;
 namespace ZalvaVik.Tests
 {
 	/// <summary>Jobs 12 to 15, 20 and 21: the option and shortcut dialogs, structure check, insert menu, view, help.</summary>
+	[Collection("Editor")]
 	public class WindowTests : IDisposable
 	{
 		readonly EditForm form = Editor.Open();
