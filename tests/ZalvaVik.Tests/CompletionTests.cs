@@ -21,14 +21,7 @@ namespace ZalvaVik.Tests
 			form.Dispose();
 		}
 
-		void Load(ZenvatroRichTextBox box, string text)
-		{
-			box.Focus();
-			Editor.Set(form, "selected", box);
-			box.LoadFile(new MemoryStream(Encoding.UTF8.GetBytes(text)), Encoding.UTF8);
-			box.Select(box.TextLength, 0);
-			Application.DoEvents();
-		}
+		void Load(ZenvatroRichTextBox box, string text) { Editor.Load(form, box, text); }
 
 		ListBox List(string completer) { return Editor.Get<ListBox>(Editor.Get<AutoCompleter>(form, completer), "lstACS"); }
 
@@ -73,6 +66,7 @@ namespace ZalvaVik.Tests
 		public void CssCompletesPropertiesAndTheirValues()
 		{
 			Load(form.txtCss, "p {\n\t");
+			form.txtCss.Select(5, 0);
 			Editor.Key(form.txtCss, Keys.Space | Keys.Shift, ' ');
 			Assert.True(List("sCompleter").Visible);
 			Assert.Equal("p {\n\t", form.txtCss.Text);

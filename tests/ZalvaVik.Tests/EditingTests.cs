@@ -24,13 +24,7 @@ namespace ZalvaVik.Tests
 			Directory.Delete(folder, true);
 		}
 
-		void Load(ZenvatroRichTextBox box, string text)
-		{
-			box.Focus();
-			Editor.Set(form, "selected", box);
-			box.LoadFile(new MemoryStream(Encoding.UTF8.GetBytes(text)), Encoding.UTF8);
-			Application.DoEvents();
-		}
+		void Load(ZenvatroRichTextBox box, string text) { Editor.Load(form, box, text); }
 
 		[Fact]
 		public void SaveUsesTheDeclaredEncodingOverTheMenuAndSaveAsAsksForAName()

@@ -98,6 +98,15 @@ namespace ZalvaVik.Tests
 			catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); throw; }
 		}
 
+		/// <summary>Loads text into a pane as a file is loaded, and makes that pane the active one.</summary>
+		public static void Load(EditForm form, ZenvatroRichTextBox box, string text)
+		{
+			box.Focus();
+			Set(form, "selected", box);
+			box.LoadFile(new MemoryStream(Encoding.UTF8.GetBytes(text)), Encoding.UTF8);
+			Application.DoEvents();
+		}
+
 		/// <summary>Clicks a menu item or handler that takes (sender, EventArgs).</summary>
 		public static void Click(EditForm form, string handler)
 		{

@@ -21,11 +21,7 @@ namespace ZalvaVik.Tests
 			form.Dispose();
 		}
 
-		void LoadHtml(string text)
-		{
-			form.txtHtml.LoadFile(new MemoryStream(Encoding.UTF8.GetBytes(text)), Encoding.UTF8);
-			Application.DoEvents();
-		}
+		void LoadHtml(string text) { Editor.Load(form, form.txtHtml, text); }
 
 		[Fact]
 		public void TheOptionsDialogWritesTheFormatAndEditorOptionsOnOk()
