@@ -280,8 +280,8 @@ namespace ZalvaVik
 			// list in the file, or none, gives an empty array, not the defaults.
 			Options.Omittable = (doc.IdOf("omit-end")?.Elements() ?? Enumerable.Empty<HElement>()).Select(e => (EName)(string)e).ToArray();
 			Options.OmitEnd = (bool?)doc.IdOf("omit-end-enable") ?? false;
-			// The file only records whether output is upper case. Any FormatType other than ElementNameToUpper
-			// is saved as false and reloads as default(SaveFormat).
+			// The file only records whether output is upper case. Any FormatType other than
+			// ElementNameToUpper is saved as false and reloads as default(SaveFormat).
 			Options.HtmlFormat.FormatType = ((bool?)doc.IdOf("upper") ?? false) ? SaveFormat.ElementNameToUpper : default(SaveFormat);
 			// A missing indent value defaults to 2, and the byte is cast straight into IndentType.
 			Options.HtmlFormat.IndentType = unchecked((IndentType)((byte?)doc.IdOf("indent") ?? 2));
