@@ -287,6 +287,7 @@ namespace ZalvaVik {
 			this.tsiスタイルシートの作成.Name = "tsiスタイルシートの作成";
 			this.tsiスタイルシートの作成.Size = new System.Drawing.Size(215, 22);
 			this.tsiスタイルシートの作成.Text = "スタイルシートの作成(&S)";
+			this.tsiスタイルシートの作成.Click += new System.EventHandler(this.スタイルシートの作成);
 			// 
 			// tsiフォルダの作成
 			// 
@@ -294,6 +295,7 @@ namespace ZalvaVik {
 			this.tsiフォルダの作成.Name = "tsiフォルダの作成";
 			this.tsiフォルダの作成.Size = new System.Drawing.Size(215, 22);
 			this.tsiフォルダの作成.Text = "フォルダの作成(&F)";
+			this.tsiフォルダの作成.Click += new System.EventHandler(this.フォルダの作成);
 			// 
 			// tsi終了
 			// 

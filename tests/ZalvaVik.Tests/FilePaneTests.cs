@@ -90,8 +90,9 @@ namespace ZalvaVik.Tests
 			tree.SelectedNode = Editor.Node(form, Path.Combine(site, "index.html"));
 			Editor.Click(form, "HTML文書の作成");
 			Editor.Click(form, "HTML文書の作成");
-			Editor.Click(form, "スタイルシートの作成");
-			Editor.Click(form, "フォルダの作成");
+			Editor.Get<ToolStripMenuItem>(form, "tsiスタイルシートの作成").PerformClick();
+			Editor.Get<ToolStripMenuItem>(form, "tsiフォルダの作成").PerformClick();
+			Application.DoEvents();
 			Assert.True(File.Exists(Path.Combine(site, "新規HTML文書.html")));
 			Assert.Contains("<title></title>", File.ReadAllText(Path.Combine(site, "新規HTML文書1.html")));
 			Assert.StartsWith("@charset", File.ReadAllText(Path.Combine(site, "新規スタイルシート.css")));
