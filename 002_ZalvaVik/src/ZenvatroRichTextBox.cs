@@ -140,6 +140,28 @@ namespace ZalvaVik
 			set { base.SelectionLength = value; }
 		}
 		/// <summary>
+		/// 選択されている文字列を取得・設定します。
+		/// </summary>
+		/// <remarks>
+		/// Mono throws when a selection is replaced with text holding a line break, so there the
+		/// selection is first removed without raising events, and the text then inserted.
+		/// </remarks>
+		public override string SelectedText
+		{
+			get { return base.SelectedText; }
+			set
+			{
+				if (IsMono && SelectionLength > 0 && value.IndexOf('\n') >= 0)
+				{
+					bool flag = eventFlag;
+					eventFlag = false;
+					base.SelectedText = "";
+					eventFlag = flag;
+				}
+				base.SelectedText = value;
+			}
+		}
+		/// <summary>
 		/// ドロップされたファイル名を挿入する文字列に変換する関数を取得・設定します。
 		/// </summary>
 		/// <remarks>

@@ -118,6 +118,19 @@ namespace ZalvaVik.Tests
 		}
 
 		[Fact]
+		public void EnterOverASelectedLineReplacesItAndUndoesInOneStep()
+		{
+			Load(form.txtHtml, "line one\n<p>Second para</p>\nthird\n");
+			form.txtHtml.Select(0, 8);
+			Editor.Key(form.txtHtml, Keys.Return, '\r');
+			Assert.Equal("\n\n<p>Second para</p>\nthird\n", form.txtHtml.Text);
+			Editor.Click(form, "元に戻す");
+			Assert.Equal("line one\n<p>Second para</p>\nthird\n", form.txtHtml.Text);
+			Editor.Click(form, "やり直し");
+			Assert.Equal("\n\n<p>Second para</p>\nthird\n", form.txtHtml.Text);
+		}
+
+		[Fact]
 		public void FindReplaceAndSelectorSearch()
 		{
 			Load(form.txtHtml, "<p class=\"a\">one</p>\n<p>One two</p>\n");
