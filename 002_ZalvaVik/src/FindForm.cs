@@ -11,11 +11,13 @@ namespace ZalvaVik
 	public partial class FindForm : Form
 	{
 		private EditForm parent;
+		private int replaceHeight;  // 置換モードの高さ (設計時の 204 をフォントに合わせて拡大縮小したもの)
 
 		public FindForm(EditForm parent)
 		{
 			InitializeComponent();
 			this.parent = parent;
+			replaceHeight = ClientSize.Height;
 			// parent.ActiveChild must be non-null at construction.
 			cmbTarget.SelectedIndex = parent.ActiveChild.SelectionLength > 0 ? 0 : 1;
 		}
@@ -43,9 +45,9 @@ namespace ZalvaVik
 					btnReplace.Visible = false;
 					pnlReplace.Visible = false;
 					chkLS.Enabled = true;
-					// Shrinking by 42 (204 → 162) lifts the bottom-anchored pnlOptions from y 107
-					// to 65, over the hidden pnlReplace at y 66.
-					ClientSize = new Size(ClientSize.Width, 162);
+					// Shrinking from 204 to 162 as designed (scaled alike) lifts the bottom-anchored
+					// pnlOptions from y 107 to 65, over the hidden pnlReplace at y 66.
+					ClientSize = new Size(ClientSize.Width, replaceHeight * 162 / 204);
 					break;
 				case FindFormMode.Replace:
 					tsFind.Checked = false;
@@ -54,7 +56,7 @@ namespace ZalvaVik
 					btnReplace.Visible = true;
 					pnlReplace.Visible = true;
 					chkLS.Enabled = true;
-					ClientSize = new Size(ClientSize.Width, 204);
+					ClientSize = new Size(ClientSize.Width, replaceHeight);
 					break;
 				default:
 					break;

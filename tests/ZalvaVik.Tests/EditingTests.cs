@@ -165,6 +165,19 @@ namespace ZalvaVik.Tests
 		}
 
 		[Fact]
+		public void TheFindWindowShowsItsOptionsBelowTheTextInBothModes()
+		{
+			Load(form.txtHtml, "<p>One one</p>");
+			Editor.Click(form, "置換");
+			var find = Editor.Get<FindForm>(form, "findForm");
+			var options = Editor.Control<Panel>(find, "pnlOptions");
+			Assert.InRange(options.Top, Editor.Control<Panel>(find, "pnlReplace").Bottom, find.ClientSize.Height - options.Height);
+			Editor.Click(form, "検索");
+			Assert.InRange(options.Top, Editor.Control<ComboBox>(find, "txtFind").Bottom, find.ClientSize.Height - options.Height);
+			find.Close();
+		}
+
+		[Fact]
 		public void FormatFollowsTheFormatOptions()
 		{
 			Options.HtmlFormat.IndentType = Zenvatro.IndentType.TabChar;
