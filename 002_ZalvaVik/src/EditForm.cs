@@ -71,6 +71,9 @@ namespace ZalvaVik {
 				item.Click += タグの挿入("<" + ac.Text + ">", ac.After);
 				item.ToolTipText = ac.Comment;
 			});
+			// Mono takes a menu item's shortcut keys only once the item has its parent, which it
+			// gets when the drop-down is laid out.
+			tsm挿入.DropDown.PerformLayout();
 
 			//ショートカットキーを適用
 			SetShortCutKey();

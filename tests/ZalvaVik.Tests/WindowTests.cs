@@ -94,6 +94,12 @@ namespace ZalvaVik.Tests
 			Assert.Equal("Ctrl+Q", insertB.ShortcutKeyDisplayString);
 			Assert.Equal(Keys.None, Editor.Get<ToolStripMenuItem>(form, "tsi上書き保存").ShortcutKeys);
 			Assert.False(Options.ShortCutCommands.ContainsKey(Keys.S));
+			LoadHtml("say abc now");
+			form.txtHtml.Select(4, 3);
+			// Ctrl+Q pressed in the HTML pane reaches the form before the text box.
+			var message = Message.Create(form.txtHtml.Handle, 0x0100, (IntPtr)(int)Keys.Q, IntPtr.Zero);
+			Assert.True((bool)Editor.Call(form, "ProcessCmdKey", message, Keys.Control | Keys.Q));
+			Assert.Equal("say <b>abc</b> now", form.txtHtml.Text);
 
 			Editor.WhileModal(f => f is ShortCutForm, dialog =>
 			{
