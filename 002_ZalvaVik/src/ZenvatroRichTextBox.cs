@@ -919,7 +919,6 @@ namespace ZalvaVik
 				return;
 			}
 			if (!eventFlag) { return; }
-			if (SafeTextChanged != null) { SafeTextChanged(this, e); }
 			if (!editting)
 			{
 				LineEditBegin();
@@ -943,6 +942,8 @@ namespace ZalvaVik
 				}
 				activeKey = EditEventState.None;
 			}
+			// Raised after the undo entry is recorded, so that handlers see it.
+			if (SafeTextChanged != null) { SafeTextChanged(this, e); }
 		}
 		protected override void OnLeave(EventArgs e)
 		{

@@ -99,7 +99,6 @@ namespace ZalvaVik.Tests
 			var list = Editor.Get<Form>(form, "uManager").Controls.OfType<ListBox>().Single();
 			form.txtHtml.Select(0, 0);
 			Editor.Type(form.txtHtml, "z");
-			Editor.Call(form, "UndoRedoEnableChange");
 			Assert.Contains("'z'", list.Items[list.Items.Count - 1].ToString());
 		}
 
@@ -124,6 +123,7 @@ namespace ZalvaVik.Tests
 			form.txtHtml.Select(0, 8);
 			Editor.Key(form.txtHtml, Keys.Return, '\r');
 			Assert.Equal("\n\n<p>Second para</p>\nthird\n", form.txtHtml.Text);
+			Assert.True(Editor.Get<ToolStripMenuItem>(form, "tsi元に戻す").Enabled);
 			Editor.Click(form, "元に戻す");
 			Assert.Equal("line one\n<p>Second para</p>\nthird\n", form.txtHtml.Text);
 			Editor.Click(form, "やり直し");
