@@ -151,7 +151,7 @@ namespace ZalvaVik
 			get { return base.SelectedText; }
 			set
 			{
-				if (IsMono && SelectionLength > 0 && value.IndexOf('\n') >= 0)
+				if (IsMono && value.IndexOf('\n') >= 0 && SelectionLength > 0)
 				{
 					bool flag = eventFlag;
 					eventFlag = false;
