@@ -157,7 +157,7 @@ namespace Zenvatro
                         index = i + 1;
                         break;
                     case ')':
-                        if (inStr && strChar != ')')
+                        if (!inStr || strChar != ')')
                         {
                             continue;
                         }
@@ -204,7 +204,7 @@ namespace Zenvatro
                                     continue;
                                 }
                             }
-                            else if (i < str.Length - 1 && str[i + 1] != '*')
+                            else if (i == str.Length - 1 || str[i + 1] != '*')
 
                             {
                                 continue;

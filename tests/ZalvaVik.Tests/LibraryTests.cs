@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -31,12 +32,35 @@ namespace ZalvaVik.Tests
 		}
 
 		[Fact]
+		public void ParsedPiecesKeepTheirPlaceTextAndAttributeValues()
+		{
+			var doc = HDocument.Parse("<p>\n<b>x</b><input value=\"abc\"><ol type=\"a\"><li value=\"3\">y</ol></p>tail");
+			var b = doc.Descendants(EName.B).Single().Annotations<HParseInfo>().First();
+			Assert.Equal(new[] { 1, 0 }, new[] { b.Line, b.Position });
+			Assert.Contains(doc.DescendantNodes().OfType<HText>(), t => t.Text == "tail");
+			Assert.Equal(HAttributeType.Text, doc.Descendants(EName.Input).Single().Attribute(AName.Value).Type);
+			Assert.Equal(HAttributeType.Number, doc.Descendants(EName.LI).Single().Attribute(AName.Value).Type);
+			Assert.Equal(HListType.a, doc.Descendants(EName.OL).Single().GetAttributeValue<HListType>(AName.Type));
+
+			var text = new HText("", false) { DisplayText = "&lt; means <" };
+			Assert.Equal("&lt; means <", text.DisplayText);
+
+			var cell = HDocument.Parse("<table><tr><td colspan=\"x\" datetime=\"2000-01-01\">z</table>").Descendants(EName.TD).Single();
+			cell.SetAttributeValue(AName.ColSpan, 2);
+			Assert.Equal(2, (int?)cell.Attribute(AName.ColSpan));
+			cell.SetAttributeValue(AName.Datetime, new DateTimeOffset(2020, 1, 2, 15, 4, 5, TimeSpan.Zero));
+			Assert.Equal(15, ((DateTimeOffset?)HDocument.Parse(cell.ToString()).Descendants(EName.TD).Single().Attribute(AName.Datetime)).Value.Hour);
+		}
+
+		[Fact]
 		public void CheckStructReportsAMisplacedElement()
 		{
 			var doc = HDocument.Parse("<html><head><title>t</title></head><body><li>x</li></body></html>");
 			var result = Assert.Single(doc.Root.CheckStruct());
 			Assert.Equal(EName.LI, ((HElement)result.Node).Name);
 			Assert.Empty(HDocument.Parse("<html><head><title>t</title></head><body><p>x</p></body></html>").Root.CheckStruct());
+			var row = Assert.Single(HDocument.Parse("<html><head><title>t</title></head><body><table><tr><td><li>x</li></td></tr></table></body></html>").Root.CheckStruct());
+			Assert.Equal(EName.LI, ((HElement)row.Node).Name);
 		}
 
 		[Fact]
@@ -45,6 +69,10 @@ namespace ZalvaVik.Tests
 			var doc = HDocument.Parse(Page);
 			var matched = doc.Descendants().Where(new SSelectorGroup("ul li, p.y")).Select(e => e.Name.ToString()).ToArray();
 			Assert.Equal(new[] { "li", "li", "p" }, matched);
+
+			var list = HDocument.Parse("<ul><li>1<li>2<li>3<li>4<li>5</ul><p title=\"a\\'b\">c</p>");
+			Func<string, int> count = selector => list.Descendants().Count(new SSelectorGroup(selector));
+			Assert.Equal(new[] { 3, 2, 2, 1 }, new[] { "li:nth-child(n+3)", "li:nth-child(-n+2)", "li:nth-child(2n+3)", "[title='a\\'b']" }.Select(count));
 		}
 
 		[Fact]
@@ -54,6 +82,8 @@ namespace ZalvaVik.Tests
 			Assert.Equal(932, HDocument.FindEncoding(html).CodePage);
 			var css = new MemoryStream(Encoding.ASCII.GetBytes("@charset \"Shift_JIS\";\nbody { color: red; }"));
 			Assert.Equal(932, SDocument.FindEncoding(css).CodePage);
+			var utf8 = HDocument.Load(new MemoryStream(Encoding.UTF8.GetBytes("<html><body><p>日本語</p></body></html>")));
+			Assert.Equal("日本語", utf8.Descendants(EName.P).Single().Nodes().OfType<HText>().Single().Text);
 		}
 	}
 }

@@ -71,9 +71,9 @@ namespace Zenvatro.Css {
 						if (!a.Split(' ').Contains(this._value.ToLower())) return false;
 						break;
 					case SValueMatch.DashMatch:
-						// Matches if the value equals any dash-separated segment, not just the
-						// first one. For "en-us", both "en" and "us" match.
-						if (!a.Split('-').Contains(this._value.ToLower())) return false;
+						// Matches if the value equals the whole text or the part before a dash.
+						// For "en-us", "en" matches and "us" does not.
+						if (a != this._value.ToLower() && !a.StartsWith(this._value.ToLower() + "-")) return false;
 						break;
 					case SValueMatch.Begins:
 						if (!a.StartsWith(this._value.ToLower())) return false;

@@ -84,10 +84,11 @@ namespace Zenvatro.Css
             if (str.Contains('n'))
             {
                 // The text after "n" keeps its sign, so "2n+1" splits into "2" and "+1", which
-                // int.Parse reads as 1. An empty side parses as 0.
+                // int.Parse reads as 1. A bare or signed-only "n" is 1 or -1, and an empty addend
+                // parses as 0.
                 var arr = str.Split('n');
                 return new Nth(
-                    multiplier: string.IsNullOrWhiteSpace(arr[0]) ? 0 : int.Parse(arr[0]),
+                    multiplier: arr[0] == "" || arr[0] == "+" ? 1 : arr[0] == "-" ? -1 : int.Parse(arr[0]),
                     addend:     string.IsNullOrWhiteSpace(arr[1]) ? 0 : int.Parse(arr[1])
                 );
             }
@@ -96,8 +97,8 @@ namespace Zenvatro.Css
         }
 
         /// <summary>
-        /// A position matches when it differs from Addend by a multiple of Multiplier. For 3n+1,
-        /// position 7 matches because (7-1)%3 is 0.
+        /// A position matches when it is Addend plus Multiplier times some n of zero or more. For
+        /// 3n+1, position 7 matches because (7-1)%3 is 0 and (7-1)/3 is not negative.
         /// </summary>
         public bool IsMatch(int arg)
         {
@@ -106,18 +107,18 @@ namespace Zenvatro.Css
             if (Multiplier == 0)
                 return arg - Addend == 0;
             else
-                return ((arg - Addend) % Multiplier) == 0;
+                return (arg - Addend) / Multiplier >= 0 && ((arg - Addend) % Multiplier) == 0;
         }
     }
 
     internal static class SSelectorLexer
     {
         /// <summary>
-        /// The closing quote must not be directly preceded by a backslash outside a backslash run,
-        /// so an escaped quote does not end the string.
+        /// The closing quote must follow an even run of backslashes, or none, so an escaped quote
+        /// does not end the string.
         /// </summary>
-        static Regex endApos = new Regex("'.*?(?<!\\\\)[\\\\\\\\]*'", RegexOptions.Compiled);
-        static Regex endQuot = new Regex("\".*?(?<!\\\\)[\\\\\\\\]*\"", RegexOptions.Compiled);
+        static Regex endApos = new Regex("'.*?(?<!\\\\)(?:\\\\\\\\)*'", RegexOptions.Compiled);
+        static Regex endQuot = new Regex("\".*?(?<!\\\\)(?:\\\\\\\\)*\"", RegexOptions.Compiled);
         static Regex endComment = new Regex(@"\/\*.*?\*\/", RegexOptions.Compiled);
         /// <summary>
         /// Matches only the text between "(" and the next ")", leaving both brackets outside the
@@ -249,11 +250,11 @@ namespace Zenvatro.Css
                     }
                 case '/':
                     {
-                        if (startIndex != i)
-                            yield return str.Substring(startIndex, i - startIndex);
                         // A "/" not followed by "*" is kept as part of the current token.
                         if (i < str.Length - 1 && str[i + 1] == '*')
                         {
+                            if (startIndex != i)
+                                yield return str.Substring(startIndex, i - startIndex);
                             var m = endComment.Match(str, i);
                             if (!m.Success)//狂ってるよ
                             {

@@ -120,7 +120,7 @@ namespace Zenvatro.Html{
 		public static readonly AName Size=new AName("size",e=>HAttributeType.Number);
 		public static readonly AName Span=new AName("span",e=>HAttributeType.Number);
 		public static readonly AName Src=new AName("src",e=>HAttributeType.Uri);
-		public static readonly AName StandBy=new AName("standby",e=>HAttributeType.None);
+		public static readonly AName StandBy=new AName("standby",e=>HAttributeType.Text);
 		public static readonly AName Start=new AName("start",e=>HAttributeType.Number);
 		public static readonly AName Style=new AName("style",e=>HAttributeType.StyleSheet);
 		public static readonly AName Summary=new AName("summary",e=>HAttributeType.Text);
@@ -129,16 +129,16 @@ namespace Zenvatro.Html{
 		public static readonly AName Text=new AName("text",e=>HAttributeType.Color);
 		public static readonly AName Title=new AName("title",e=>HAttributeType.Text);
 		/// <summary>
-		/// Registered without a resolver, so it reports Unknown on every element.
-		/// </summary>
-		public static readonly AName Type=new AName("type");
-		public static readonly AName UseMap=new AName("usemap",e=>HAttributeType.Uri);
-		public static readonly AName VAlign=new AName("valign",e=>HAttributeType.Align);
-		/// <summary>
 		/// The element decides the kind. On lists and list items it is a list type, on buttons and
 		/// inputs an input type, and on any other element a MIME type.
 		/// </summary>
-		public static readonly AName Value=new AName("value",e=>e==EName.OL||e==EName.UL||e==EName.LI?HAttributeType.ListType:e==EName.Button||e==EName.Input?HAttributeType.InputType:HAttributeType.MimeType);
+		public static readonly AName Type=new AName("type",e=>e==EName.OL||e==EName.UL||e==EName.LI?HAttributeType.ListType:e==EName.Button||e==EName.Input?HAttributeType.InputType:HAttributeType.MimeType);
+		public static readonly AName UseMap=new AName("usemap",e=>HAttributeType.Uri);
+		public static readonly AName VAlign=new AName("valign",e=>HAttributeType.Align);
+		/// <summary>
+		/// A number on list items and text on any other element.
+		/// </summary>
+		public static readonly AName Value=new AName("value",e=>e==EName.LI?HAttributeType.Number:HAttributeType.Text);
 		public static readonly AName ValueType=new AName("valuetype",e=>HAttributeType.ValueType);
 		public static readonly AName Version=new AName("version",e=>HAttributeType.Text);
 		public static readonly AName VLink=new AName("vlink",e=>HAttributeType.Color);
@@ -181,7 +181,7 @@ namespace Zenvatro.Html{
 			// Lowercasing makes the lookup case-insensitive, for example "HREF" finds HRef. This
 			// only works because every predefined name is written in lower case. A null name
 			// throws here.
-			name=name.ToLower();
+			name=name.ToLowerInvariant();
 			AName hName;
 			if(nameList.TryGetValue(name,out hName)) return hName;
 			else return new AName(name);

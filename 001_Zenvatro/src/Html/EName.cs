@@ -48,7 +48,7 @@ namespace Zenvatro.Html
 			, Cite = new EName( "cite", HElementFlags.Inline, False, CheckInline )
 			, Code = new EName( "code", HElementFlags.Inline, False, CheckInline )
 			, Col = new EName( "col", HElementFlags.InBody | HElementFlags.Empty, False, None )
-			, ColGroup = new EName( "colgroup", HElementFlags.InBody | HElementFlags.OptionalEnd, True, None )
+			, ColGroup = new EName( "colgroup", HElementFlags.InBody | HElementFlags.OptionalEnd, True, CheckColGroup )
 			, DD = new EName( "dd", HElementFlags.InBody | HElementFlags.OptionalEnd, True, CheckBlock )
 			, Del = new EName( "del", HElementFlags.Inline, False, CheckInline )
 			, Dfn = new EName( "dfn", HElementFlags.Inline, False, CheckInline )
@@ -108,14 +108,14 @@ namespace Zenvatro.Html
 			, Sub = new EName( "sub", HElementFlags.Inline, False, CheckInline )
 			, Sup = new EName( "sup", HElementFlags.Inline, False, CheckInline )
 			, Table = new EName( "table", HElementFlags.Block, False, CheckTable )
-			, TBody = new EName( "tbody", HElementFlags.InBody | HElementFlags.OptionalEnd, False, CheckOnlyTR )
+			, TBody = new EName( "tbody", HElementFlags.InBody | HElementFlags.OptionalEnd, True, CheckOnlyTR )
 			, TD = new EName( "td", HElementFlags.InBody | HElementFlags.OptionalEnd, True, CheckBlock )
 			, TextArea = new EName( "textarea", HElementFlags.Inline, False, CheckOnlyText )
 			, TFoot = new EName( "tfoot", HElementFlags.InBody | HElementFlags.OptionalEnd, True, CheckOnlyTR )
 			, TH = new EName( "th", HElementFlags.InBody | HElementFlags.OptionalEnd, True, CheckBlock )
 			, THead = new EName( "thead", HElementFlags.InBody | HElementFlags.OptionalEnd, True, CheckOnlyTR )
 			, Title = new EName( "title", HElementFlags.InHead, False, CheckOnlyText )
-			, TR = new EName( "tr", HElementFlags.InBody | HElementFlags.OptionalEnd, True, None )
+			, TR = new EName( "tr", HElementFlags.InBody | HElementFlags.OptionalEnd, True, CheckTR )
 			, TT = new EName( "tt", HElementFlags.Inline, False, CheckInline )
 			, U = new EName( "u", HElementFlags.Inline, False, CheckInline )
 			, UL = new EName( "ul", HElementFlags.Block, False, CheckList )
@@ -205,7 +205,7 @@ namespace Zenvatro.Html
 		public static implicit operator EName( string name )
 		{
 			// 始めの時点で小文字に変換する機能もサポートする。
-			name = name.ToLower();
+			name = name.ToLowerInvariant();
 			// A null name fails on ToLower above, before this lookup is reached. "DIV" and "div"
 			// both lower to "div" and resolve to the same Div instance.
 			EName field;

@@ -69,7 +69,7 @@ namespace Zenvatro.Html
 		/// <returns></returns>
 		public override bool Equals(object obj)
 		{
-			return base.Equals(obj);
+			return this == (obj as HDocumentType);
 		}
 
 		/// <summary>

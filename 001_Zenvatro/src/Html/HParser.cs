@@ -326,7 +326,7 @@ namespace Zenvatro.Html
                             }
                             // A comment with no closing "-->" swallows the rest of the text, and
                             // parsing ends here.
-                            yield return new Block(BlockType.Comment, m.Index + 3 >= text.Length ? "" : text.Substring(m.Index + 3), s.Index - 4, ltarray);
+                            yield return new Block(BlockType.Comment, m.Index + 3 >= text.Length ? "" : text.Substring(m.Index + 3), m.Index - 1, ltarray);
                             yield break;
                         }
                         else
@@ -381,8 +381,9 @@ namespace Zenvatro.Html
                 }
             }
 
-            // Text after the last tag is never yielded, so trailing text is dropped.
-            yield break;
+            // Text after the last tag is yielded as the final block.
+            if (index < text.Length)
+                yield return new Block(BlockType.Text, text.Substring(index), index, ltarray);
         }
 
         /// <summary>
@@ -502,10 +503,10 @@ namespace Zenvatro.Html
             return (HDocument)FromText(new HDocument(), File.ReadAllText(path, encoding));
         }
         /// <summary>
-        /// GetEncoding can return null, including for UTF-8. It may also leave the stream just past
-        /// a BOM, so the reader starts at that position.
+        /// GetEncoding can return null, including for UTF-8, and the stream is then read as UTF-8.
+        /// It may also leave the stream just past a BOM, so the reader starts at that position.
         /// </summary>
-        internal static HDocument FromStream(Stream stream) { return FromStream(stream, GetEncoding(stream)); }
+        internal static HDocument FromStream(Stream stream) { return FromStream(stream, GetEncoding(stream) ?? Encoding.UTF8); }
         internal static HDocument FromFile(string path) { using (var fs = File.OpenRead(path)) return FromStream(fs); }
 
 

@@ -40,9 +40,9 @@ namespace Zenvatro.Html
             while (_line < lfPlace.Length && lfPlace[_line] < _index)
                 _line++;
             // On line 0 the position is the raw index. On later lines it is measured from the
-            // preceding line feed plus one. For example, with lfPlace {4, 9} and index 7, the line
-            // is 1 and the position is 7 - 4 + 1 = 4.
-            _position = _line == 0 ? _index : _index - lfPlace[_line - 1] + 1;
+            // character after the preceding line feed. For example, with lfPlace {4, 9} and index
+            // 7, the line is 1 and the position is 7 - 4 - 1 = 2.
+            _position = _line == 0 ? _index : _index - lfPlace[_line - 1] - 1;
         }
 
         /// <summary>句構文の、文字列での位置を取得します。</summary>
@@ -421,8 +421,8 @@ namespace Zenvatro.Html
         {
             get { return _value; }
             // Assigning a value rewrites the text through ToText, which keeps Text and Value in
-            // step in this direction.
-            set { _value = value; _text = _parser.ToText(value); }
+            // step in this direction, and the attribute then has a value.
+            set { _value = value; _text = _parser.ToText(value); _hasValue = true; }
         }
         /// <summary>
         /// 指定された文字列を新しい値に解釈して格納します。

@@ -119,11 +119,10 @@ namespace Zenvatro.Html
                             return new { Entity, Display = c };
                         });
 
-                // References are replaced one at a time on the text already changed, so a
-                // reference produced by an earlier replacement can be decoded again. For example,
-                // "&amp;lt;" becomes "&lt;" and then "<" when "&amp;" is handled first.
-                foreach (var entityPair in entities)
-                    text = text.Replace(entityPair.Entity, entityPair.Display);
+                // All references are replaced in one pass over the stored text, so a reference
+                // produced by a replacement is not decoded again. For example, "&amp;lt;" becomes
+                // "&lt;".
+                text = Regex.Replace(text, "&[a-zA-Z0-9#]{2,8};", m => entities.First(p => p.Entity == m.Value).Display);
 
                 return text;
             }

@@ -58,7 +58,7 @@ namespace Zenvatro.Html
 
             _dataBase.Add(HAttributeType.Script, direct);
 
-            _dataBase.Add(HAttributeType.DateTime, new ValueParser<DateTimeOffset>(val => val.ToString("yyyy-MM-dd'T'hh:mm:ssK"), DateTimeOffset.TryParse));
+            _dataBase.Add(HAttributeType.DateTime, new ValueParser<DateTimeOffset>(val => val.ToString("yyyy-MM-dd'T'HH:mm:ssK"), DateTimeOffset.TryParse));
 
             _dataBase.Add(HAttributeType.Character, new ValueParser<char>(val => val.ToString(), (string str, out char result) =>
 
