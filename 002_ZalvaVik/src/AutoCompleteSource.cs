@@ -103,7 +103,7 @@ namespace ZalvaVik
 						.Where(args => args.Length > 0)
 						.GetEnumerator();
 
-					Directory.SetCurrentDirectory(Path.GetDirectoryName(path));
+					Directory.SetCurrentDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
 
 					if (!source.MoveNext())
 						throw new ApplicationException("データファイルが空です。");
@@ -162,7 +162,7 @@ namespace ZalvaVik
 							continue;
 						case "@level":
 							int level;
-							if (!int.TryParse(args[1], out level))
+							if (args.Length <= 1 || !int.TryParse(args[1], out level) || level < 0 || level >= levels.Length)
 								throw new ApplicationException(GetErrorText("@levelコマンドのパラメータが無効です。", file, args));
 							ReadLevel(source, level, file);
 							continue;

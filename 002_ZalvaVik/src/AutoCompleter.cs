@@ -65,6 +65,7 @@ namespace ZalvaVik
 			// キーダウン時
 			this.target.WordWrap = false;
 			this.target.KeyDown += Target_KeyDown;
+			this.target.FontChanged += Target_FontChanged;
 			this.target.KeyPress += Target_KeyPress;
 			this.target.Leave += Target_Leave;
 			this.target.SafeSelectionChanged += Target_SelectionChanged;

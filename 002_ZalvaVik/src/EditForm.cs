@@ -254,6 +254,8 @@ namespace ZalvaVik {
 			ResetShortCutKey(tsi元に戻す);
 			ResetShortCutKey(tsi上書き保存);
 			ResetShortCutKey(tsiHTML文書の作成);
+			ResetShortCutKey(tsiスタイルシートの作成);
+			ResetShortCutKey(tsiフォルダの作成);
 			ResetShortCutKey(tsi切り取り);
 			ResetShortCutKey(tsi全て選択);
 			ResetShortCutKey(tsi置換);
@@ -341,6 +343,7 @@ namespace ZalvaVik {
 				char[] c = System.IO.Path.GetInvalidPathChars();
 				if (c.Any(m => e.Label.Contains(m))) {
 					e.CancelEdit = true;
+					return;
 				}
 				//フォルダの名前を変更
 				var oldFullPath = Path.GetFullPath(rootDirectory + "/" + e.Node.FullPath);
@@ -349,6 +352,8 @@ namespace ZalvaVik {
 				try {
 					Directory.Move(oldFullPath, newFullPath);
 					e.Node.Name = newFullPath;
+					// The new label is applied first, so the child paths are built from it.
+					e.Node.Text = e.Label;
 					ResetNodeName(e.Node.Nodes);
 					e.Node.ToolTipText = e.Node.Text + e.Node.Tag;
 				} catch (Exception ex) {
@@ -527,6 +532,7 @@ namespace ZalvaVik {
 			// after the load.
 			hEditted = false;
 			lblHtmlFileName.Text = Path.GetFullPath(path);
+			ShowEncoding();
 
 			if (!Options.CssAutoLoad)
 				return;
@@ -577,7 +583,7 @@ namespace ZalvaVik {
 		/// </summary>
 		void filePaneWatcher_Renamed(object sender, RenamedEventArgs e) {
 			var ext = Path.GetExtension(e.OldFullPath);
-			if (ext != ".html" && ext != ".htm" && ext != ".xml" && ext != ".xht" &&
+			if (ext != ".html" && ext != ".htm" && ext != ".xml" && ext != ".xhtml" && ext != ".xht" &&
 				ext != ".css" && ext != ".js" && ext != ".gif" && ext != ".jpg" && ext != ".png" && ext != "") {
 				return;
 			}
@@ -1014,7 +1020,8 @@ namespace ZalvaVik {
 				encoding = Encoding.GetEncoding(hEncodePage);
 			}
 			hEncodePage = encoding.CodePage;
-			SaveGeneric(path, encoding, text);
+			if (!SaveGeneric(path, encoding, text))
+				return;
 			hEditted = false;
 			ShowEncoding();
 		}
@@ -1037,7 +1044,8 @@ namespace ZalvaVik {
 				encoding = Encoding.GetEncoding(sEncodePage);
 			}
 			sEncodePage = encoding.CodePage;
-			SaveGeneric(path, encoding, text);
+			if (!SaveGeneric(path, encoding, text))
+				return;
 			sEditted = false;
 			ShowEncoding();
 		}
@@ -1045,7 +1053,7 @@ namespace ZalvaVik {
 		/// <summary>
 		/// ファイルを保存
 		/// </summary>
-		void SaveGeneric(string path, Encoding encoding, string contents) {
+		bool SaveGeneric(string path, Encoding encoding, string contents) {
 			StreamWriter sw = null;
 			try {
 				sw = new StreamWriter(path, false, encoding);
@@ -1053,14 +1061,14 @@ namespace ZalvaVik {
 				sw.Write(contents.Replace("\n", Environment.NewLine));
 			} catch (Exception ex) {
 				MessageBox.Show("ファイルの保存に失敗しました。\n" + ex.Message, "μHTML Editor", MessageBoxButtons.OK, MessageBoxIcon.Stop);
-				return;
+				return false;
 			} finally {
 				if (sw != null) {
 					sw.Close();
 				}
 			}
 			stlMain.Text = path + "を保存しました。";
-			return;
+			return true;
 		}
 
 		/// <summary>
@@ -1530,7 +1538,7 @@ namespace ZalvaVik {
 					// the next '<'. So typing '>' inside an already closed tag adds nothing.
 					var atEnd = text.IndexOf('<', start);
 					var liend = text.IndexOf('>', start);
-					if (liend == -1 || atEnd < liend) {
+					if (liend == -1 || atEnd != -1 && atEnd < liend) {
 						//liStartからカーソルの間の連続した'"'が奇数ならば、属性値の中である
 						if (text.Substring(liStart, start - liStart).Count(c => c == '"') % 2 == 1)
 							return;
@@ -1617,7 +1625,7 @@ namespace ZalvaVik {
 		/// </summary>
 		void txtBoth_TextChanged(object sender, EventArgs e) {
 			UndoRedoEnableChange();
-			if (selected == txtHtml)
+			if (sender == txtHtml)
 				hEditted = true;
 			else if (!sEditted)
 				sEditted = true;
@@ -1809,7 +1817,7 @@ namespace ZalvaVik {
 				if (e.Shift && txtCss.SelectionLength == 0 && sCompleter != null && !sCompleter.Completing) {
 					sCompleteStartFlag = true;
 				}
-			} else if (e.KeyCode == Keys.Return && e.Shift) {
+			} else if (e.KeyCode == Keys.Return && e.Shift && sCompleter != null) {
 				sCompleteStartFlag = true;
 			}
 		}
@@ -1958,7 +1966,7 @@ namespace ZalvaVik {
 		/// </summary>
 		bool CheckHtmlEdit() {
 			// Returning true means the caller must abort: either Cancel, or Yes with the Save As
-			// dialog dismissed. After a save, control falls through to return false.
+			// dialog dismissed or the save failed.
 			if (hEditted) {
 				switch (MessageBox.Show("\"" + lblHtmlFileName.Text + "\"は変更されています。保存しますか?", "μHTML Edtior", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Asterisk)) {
 				case DialogResult.Yes:
@@ -1977,7 +1985,7 @@ namespace ZalvaVik {
 						}
 					}
 					SaveHtml(lblHtmlFileName.Text);
-					break;
+					return hEditted;
 				case DialogResult.No:
 					return false;
 				case DialogResult.Cancel:
@@ -2009,7 +2017,7 @@ namespace ZalvaVik {
 						}
 					}
 					SaveCss(lblCssFileName.Text);
-					break;
+					return sEditted;
 				case DialogResult.No:
 					return false;
 				case DialogResult.Cancel:

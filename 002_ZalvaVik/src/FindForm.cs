@@ -151,17 +151,20 @@ namespace ZalvaVik
 			}
 			parent.stlMain.Text = (chkRegex.Checked ? "正規表現による置換\"" : "置換\"")
 				+ txtFind.Text + "\"→\"" + txtReplace.Text + "\",大文字と小文字を区別" + (chkLS.Checked ? "する" : "しない");
+			// Regex.Replace expands $ substitutions in the replacement, so in plain-text mode each
+			// "$" is doubled and the text goes in as typed.
+			var replacer = this.chkEscape.Checked ? txtReplace.Text.EscapeToEscape() : txtReplace.Text;
+			if (!chkRegex.Checked)
+				replacer = replacer.Replace("$", "$$");
 			if (cmbTarget.SelectedIndex != 0)
 			{
 				// Selecting everything first makes Paste replace the whole file with the rewritten
 				// text.
 				parent.ActiveChild.SelectAll();
-				// Regex.Replace expands $ substitutions in the replacement, so "$1" or "$$" act as
-				// group references here even in plain-text mode.
-				parent.ActiveChild.Paste(r.Replace(Target.Text, this.chkEscape.Checked ? txtReplace.Text.EscapeToEscape() : txtReplace.Text));
+				parent.ActiveChild.Paste(r.Replace(Target.Text, replacer));
 			}
 			else
-				parent.ActiveChild.Paste(r.Replace(Target.SelectedText, this.chkEscape.Checked ? txtReplace.Text.EscapeToEscape() : txtReplace.Text));
+				parent.ActiveChild.Paste(r.Replace(Target.SelectedText, replacer));
 			parent.UndoRedoEnableChange();
 		}
 
@@ -188,9 +191,9 @@ namespace ZalvaVik
 				if (SelectionStart < TargetText.Length)
 				{
 					// RightToLeft scans leftward from startat, so it finds a match ending at or
-					// before the caret. Forward search starts one past the caret so a match
-					// already selected there is skipped.
-					rslt = reg.Match(TargetText, reg.Options.HasFlag(RegexOptions.RightToLeft) ? SelectionStart : SelectionStart + 1);
+					// before the caret. Forward search starts past the selection, or one past the
+					// caret, so a match or replacement already selected there is skipped.
+					rslt = reg.Match(TargetText, reg.Options.HasFlag(RegexOptions.RightToLeft) ? SelectionStart : SelectionStart + Math.Max(1, SelectionLength));
 					// When nothing lies beyond the caret, the search wraps to a full pass over the
 					// text, from the end when RightToLeft is set.
 					if (!rslt.Success)
@@ -214,10 +217,13 @@ namespace ZalvaVik
 		{
 			if (match.Success)
 			{
+				// In regex mode the group references in the replacement are expanded, as in
+				// replace all.
+				if (chkRegex.Checked)
+					replacer = match.Result(replacer);
 				TargetSelect(match.Index, match.Length);
 				parent.ActiveChild.Paste(replacer);
-				// Reselects the inserted text so that the next call's SelectionStart+1 starts past
-				// this replacement.
+				// Reselects the inserted text so that the next call starts past this replacement.
 				TargetSelect(match.Index, replacer.Length);
 				parent.stlMain.Text = (chkRegex.Checked ? "正規表現による置換\"" : "置換\"") 
 					+ txtFind.Text + "\"→\"" + txtReplace.Text + "\",大文字と小文字を区別" + (chkLS.Checked ? "する" : "しない");
@@ -260,7 +266,10 @@ namespace ZalvaVik
 
 		private void FindForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			// Hiding keeps the instance and its field values for the next Show.
+			// Hiding keeps the instance and its field values for the next Show. Only the user's close
+			// is turned into hiding, so the editor and the application can still close.
+			if (e.CloseReason != CloseReason.UserClosing)
+				return;
 			e.Cancel = true;
 			this.Hide();
 		}

@@ -280,6 +280,8 @@ namespace ZalvaVik
 			// list in the file, or none, gives an empty array, not the defaults.
 			Options.Omittable = (doc.IdOf("omit-end")?.Elements() ?? Enumerable.Empty<HElement>()).Select(e => (EName)(string)e).ToArray();
 			Options.OmitEnd = (bool?)doc.IdOf("omit-end-enable") ?? false;
+			Options.FontConvert = (bool?)doc.IdOf("font") ?? false;
+			Options.CenterConvert = (bool?)doc.IdOf("center") ?? false;
 			// The file only records whether output is upper case. Any FormatType other than
 			// ElementNameToUpper is saved as false and reloads as default(SaveFormat).
 			Options.HtmlFormat.FormatType = ((bool?)doc.IdOf("upper") ?? false) ? SaveFormat.ElementNameToUpper : default(SaveFormat);
@@ -336,8 +338,6 @@ namespace ZalvaVik
 			nb.Add(new HElement("p", HAttribute.Create("id", "font-family"), Options.EditFont.FontFamily.Name));
 			nb.Add(new HElement("p", HAttribute.Create("id", "font-style"), (int)Options.EditFont.Style));
 			nb.Add(new HElement("p", HAttribute.Create("id", "upper"), Options.HtmlFormat.FormatType == SaveFormat.ElementNameToUpper));
-			// font and center are written but never read by LoadHtml, so FontConvert and
-			// CenterConvert keep their Reset values after reload.
 			nb.Add(new HElement("p", HAttribute.Create("id", "font"), Options.FontConvert));
 			nb.Add(new HElement("p", HAttribute.Create("id", "center"), Options.CenterConvert));
 			nb.Add(new HElement("p", HAttribute.Create("id", "indent"), (int)Options.HtmlFormat.IndentType));

@@ -76,10 +76,6 @@ namespace ZalvaVik
 
 		static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
 
-		int ud_start;
-		int ud_length;
-		int ud_scroll;
-
 		int dragStart;  // 自分からドラッグドロップしたときの選択開始位置
 		int dragLength;  // 自分からドラッグドロップしたときの選択文字数
 		int dropIndex;	// ドロップしたキャレット位置
@@ -308,9 +304,11 @@ namespace ZalvaVik
 		/// </summary>
 		public void ZenvatroUpdate(Action action)
 		{
-			ud_start = SelectionStart;
-			ud_length = SelectionLength;
-			ud_scroll = FirstVisibleLine;
+			// Kept per call, so a nested update restores its own selection and the outer one
+			// still restores the selection from before it.
+			int ud_start = SelectionStart;
+			int ud_length = SelectionLength;
+			int ud_scroll = FirstVisibleLine;
 
 			// The flag is cleared before locking so it stays false for the whole action, including
 			// handlers that try to set it. A nested update finds the lock held and leaves it to the
@@ -1081,8 +1079,8 @@ namespace ZalvaVik
 			// front of it.
 			Select(dropIndex, 0);
 			int first = GetFirstCharIndexOfCurrentLine();
-			int currentLine = GetLineFromCharIndex(dropIndex + str.Length);
 			SelectedText = str;
+			int currentLine = GetLineFromCharIndex(dropIndex + str.Length);
 			OnEndEditLine(new LineEditEventArgs(first, GetFirstCharIndexFromLine(currentLine) + GetLineLengthFromLine(currentLine) - first));
 			Select(dropIndex, str.Length);
 
@@ -1119,7 +1117,7 @@ namespace ZalvaVik
 
 				eventFlag = true;
 
-				if (dragStart + dragLength < dropIndex)
+				if (dragStart + dragLength <= dropIndex)
 				{
 					dropIndex -= dragLength;
 				}

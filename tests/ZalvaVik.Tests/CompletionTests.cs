@@ -103,6 +103,15 @@ namespace ZalvaVik.Tests
 			Application.DoEvents();
 			Assert.Equal(Color.FromArgb(0x80, 0, 0).ToArgb(), ColorAt(form.txtHtml, "<b>", 1).ToArgb());
 
+			form.txtHtml.Select(1, 0);
+			form.txtHtml.ZenvatroUpdate(() => { form.txtHtml.Select(3, 0); form.txtHtml.ZenvatroUpdate(() => form.txtHtml.Select(5, 0)); });
+			Assert.Equal(1, form.txtHtml.SelectionStart);
+
+			Load(form.txtHtml, "<p>x</p>");
+			form.txtHtml.Select(0, 0);
+			Editor.Call(form.txtHtml, "OnDragDrop", new DragEventArgs(new DataObject(DataFormats.UnicodeText, "<i>a</i>\n<u>b</u>\n"), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+			Assert.Equal(Color.FromArgb(0x80, 0, 0).ToArgb(), ColorAt(form.txtHtml, "<u>", 1).ToArgb());
+
 			Load(form.txtCss, "/* c */\n.box p { margin: 0; }\n");
 			Assert.Equal(Color.FromArgb(0, 0x80, 0).ToArgb(), ColorAt(form.txtCss, "c */").ToArgb());
 			Assert.Equal(Color.FromArgb(0x80, 0, 0).ToArgb(), ColorAt(form.txtCss, ".box").ToArgb());

@@ -43,6 +43,14 @@ namespace ZalvaVik.Tests
 			Editor.Click(form, "上書き保存");
 			Assert.Equal(Encoding.GetEncoding(932).GetBytes("<p>日本</p>"), File.ReadAllBytes(path));
 			Assert.False(Editor.Get<bool>(form, "hEditted"));
+
+			Editor.Get<Label>(form, "lblHtmlFileName").Text = Path.Combine(folder, "gone", "a.html");
+			Editor.Type(form.txtHtml, "x");
+			Assert.Contains("ファイルの保存に失敗しました。", Editor.AnswerMessageBox(DialogResult.OK, () => Editor.Click(form, "上書き保存")));
+			Assert.True(Editor.Get<bool>(form, "hEditted"));
+			var closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+			Editor.AnswerMessageBox(DialogResult.Yes, () => Editor.AnswerMessageBox(DialogResult.OK, () => Editor.Call(form, "EditForm_FormClosing", form, closing)));
+			Assert.True(closing.Cancel);
 		}
 
 		[Fact]
@@ -156,6 +164,13 @@ namespace ZalvaVik.Tests
 			Editor.Call(find, "すべて置換", find, EventArgs.Empty);
 			Assert.Equal("<p class=\"a\">[1]</p>\n<p>[1] two</p>\n", form.txtHtml.Text);
 
+			Editor.Control<ComboBox>(find, "txtFind").Text = "\\[(\\d)\\]";
+			Editor.Control<ComboBox>(find, "txtReplace").Text = "<[$1]>";
+			form.txtHtml.Select(0, 0);
+			Editor.Call(find, "置換", find, EventArgs.Empty);
+			Editor.Call(find, "置換", find, EventArgs.Empty);
+			Assert.Equal("<p class=\"a\"><[1]></p>\n<p><[1]> two</p>\n", form.txtHtml.Text);
+
 			Editor.Control<ComboBox>(find, "txtFind").Text = "p.a";
 			Editor.Control<CheckBox>(find, "chkSelector").Checked = true;
 			Editor.Call(find, "検索", find, EventArgs.Empty);
@@ -174,6 +189,9 @@ namespace ZalvaVik.Tests
 			Assert.InRange(options.Top, Editor.Control<Panel>(find, "pnlReplace").Bottom, find.ClientSize.Height - options.Height);
 			Editor.Click(form, "検索");
 			Assert.InRange(options.Top, Editor.Control<ComboBox>(find, "txtFind").Bottom, find.ClientSize.Height - options.Height);
+			var closing = new FormClosingEventArgs(CloseReason.FormOwnerClosing, false);
+			Editor.Call(find, "FindForm_FormClosing", find, closing);
+			Assert.False(closing.Cancel);
 			find.Close();
 		}
 
@@ -223,6 +241,9 @@ namespace ZalvaVik.Tests
 			Editor.Type(form.txtCss, "\n");
 			Assert.Equal("p {\n\tcolor: red;\n\t\n}", form.txtCss.Text);
 			Assert.Equal(18, form.txtCss.SelectionStart);
+			Editor.Set(form, "sCompleter", null);
+			Editor.Key(form.txtCss, Keys.Return | Keys.Shift, '\r');
+			Assert.Equal("p {\n\tcolor: red;\n\t\n\t\n}", form.txtCss.Text);
 		}
 	}
 }

@@ -102,6 +102,9 @@ namespace ZalvaVik.Tests
 			Editor.Call(form, "trvFiles_AfterLabelEdit", form, new NodeLabelEditEventArgs(node, "about"));
 			Assert.True(File.Exists(Path.Combine(site, "about.html")));
 			Assert.Equal(Path.Combine(site, "about.html"), node.Name);
+			var folder = Editor.Node(form, Path.Combine(site, "css"));
+			Editor.Call(form, "trvFiles_AfterLabelEdit", form, new NodeLabelEditEventArgs(folder, "styles"));
+			Assert.Equal(Path.Combine(site, "styles", "style.css"), folder.Nodes.Cast<TreeNode>().Single().Name);
 
 			tree.SelectedNode = node;
 			Editor.AnswerMessageBox(DialogResult.No, () => Editor.Click(form, "削除"));
@@ -123,6 +126,15 @@ namespace ZalvaVik.Tests
 			Assert.StartsWith("<link rel=\"stylesheet\" type=\"text/css\" href=\"css/style.css\">", form.txtHtml.Text);
 			Drop(form.txtCss, Path.Combine(site, "img", "pic.png"));
 			Assert.StartsWith("url(\"../img/pic.png\")@charset", form.txtCss.Text);
+
+			Editor.Load(form, form.txtCss, "abcdefg");
+			Editor.Set(form.txtCss, "dragStart", 2);
+			Editor.Set(form.txtCss, "dragLength", 3);
+			Editor.Set(form.txtCss, "dropIndex", 5);
+			Editor.Set(form.txtCss, "effect", DragDropEffects.Move);
+			Editor.Call(form.txtCss, "OnQueryContinueDrag", new QueryContinueDragEventArgs(1, false, DragAction.Drop));
+			Editor.Call(form.txtCss, "OnDragDrop", new DragEventArgs(new DataObject(DataFormats.UnicodeText, "cde"), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
+			Assert.Equal("abcdefg", form.txtCss.Text);
 		}
 
 		static void Drop(ZenvatroRichTextBox box, string file)

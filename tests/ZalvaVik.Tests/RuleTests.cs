@@ -33,6 +33,11 @@ namespace ZalvaVik.Tests
 			Assert.Equal("</a>", source["a"].After);
 			Assert.Equal(new[] { "href", "id" }, source["a"].Nodes.Select(n => n.Text));
 			Assert.Equal("the id", source["b"].Nodes.Single().Comment);
+
+			var current = Directory.GetCurrentDirectory();
+			Directory.SetCurrentDirectory(folder);
+			try { Assert.Equal(new[] { "a", "b" }, AutoCompleteSource.FromFile("root.acs").Nodes.Select(n => n.Text)); }
+			finally { Directory.SetCurrentDirectory(current); }
 		}
 
 		[Fact]

@@ -47,7 +47,9 @@ namespace ZalvaVik.Tests
 			Options.Block = new EName[] { "div" };
 			Options.ShortCutCommands[Keys.Q] = (CommandID)Options.HtmlAcs.IndexOf("b");
 			Options.ShortCutCommands[Keys.W] = CommandID.整形;
+			Options.FontConvert = true;
 			Options.Save();
+			Options.FontConvert = false;
 
 			Assert.True(Options.Load());
 			File.Delete(Editor.ConfigFile);
@@ -63,6 +65,8 @@ namespace ZalvaVik.Tests
 			Assert.Equal("b", Options.ShortCutCommands[Keys.Q].ToText2());
 			Assert.Equal(CommandID.整形, Options.ShortCutCommands[Keys.W]);
 			Assert.Equal(CommandID.上書き保存, Options.ShortCutCommands[Keys.S]);
+			Assert.True(Options.FontConvert);
+			Assert.False(Options.CenterConvert);
 		}
 
 		[Fact]
