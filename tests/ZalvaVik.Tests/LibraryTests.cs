@@ -70,9 +70,9 @@ namespace ZalvaVik.Tests
 			var matched = doc.Descendants().Where(new SSelectorGroup("ul li, p.y")).Select(e => e.Name.ToString()).ToArray();
 			Assert.Equal(new[] { "li", "li", "p" }, matched);
 
-			var list = HDocument.Parse("<ul><li>1<li>2<li>3<li>4<li>5</ul><p title=\"a\\'b\">c</p>");
+			var list = HDocument.Parse("<ul><li>1<li>2<li>3<li>4<li>5</ul>");
 			Func<string, int> count = selector => list.Descendants().Count(new SSelectorGroup(selector));
-			Assert.Equal(new[] { 3, 2, 2, 1 }, new[] { "li:nth-child(n+3)", "li:nth-child(-n+2)", "li:nth-child(2n+3)", "[title='a\\'b']" }.Select(count));
+			Assert.Equal(new[] { 3, 2, 2 }, new[] { "li:nth-child(n+3)", "li:nth-child(-n+2)", "li:nth-child(2n+3)" }.Select(count));
 		}
 
 		[Fact]

@@ -255,7 +255,7 @@ namespace Zenvatro.Css {
 				// other token, such as "*", leaves name as null, which means the universal
 				// selector.
 				if (Regex.IsMatch(str[i], _firstNameRegex, RegexOptions.Compiled)) {
-					name = (EName)str[i].ToLower();
+					name = (EName)str[i].ToLowerInvariant();
 					continue;
 				}
 			}
