@@ -117,12 +117,12 @@ namespace Zenvatro.Html
                                     c = ch.ToString();
                             }
                             return new { Entity, Display = c };
-                        });
+                        }).ToDictionary(p => p.Entity, p => p.Display);
 
                 // All references are replaced in one pass over the stored text, so a reference
                 // produced by a replacement is not decoded again. For example, "&amp;lt;" becomes
                 // "&lt;".
-                text = Regex.Replace(text, "&[a-zA-Z0-9#]{2,8};", m => entities.First(p => p.Entity == m.Value).Display);
+                text = Regex.Replace(text, "&[a-zA-Z0-9#]{2,8};", m => entities[m.Value]);
 
                 return text;
             }
