@@ -15,8 +15,8 @@ namespace Zenvatro
 		/// <summary>
 		/// アノテーションを追加します。
 		/// </summary>
-		/// <param name="annotanion">追加するアノテーション。</param>
-		public void AddAnnotation(object annotanion)
+		/// <param name="annotation">追加するアノテーション。</param>
+		public void AddAnnotation(object annotation)
 		{
 			//初めてアノテーションが追加される場合は、ストレージを領域確保
 			if (_annotation == null)
@@ -28,7 +28,7 @@ namespace Zenvatro
 			}
 
 			//アノテーションを追加する
-			_annotation.Add(annotanion);
+			_annotation.Add(annotation);
 		}
 
 		/// <summary>

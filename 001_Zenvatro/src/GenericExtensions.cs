@@ -241,7 +241,7 @@ namespace Zenvatro
         /// <summary>
         /// Gives default(T) when the attribute is null.
         /// </summary>
-        public static T ValueOrDefault<T>(this Zenvatro.Html.HAttribute<T> attribute)
+        public static T ValueOrDefault<T>(this HAttribute<T> attribute)
         {
             return attribute == null ? default(T) : attribute.Value;
         }

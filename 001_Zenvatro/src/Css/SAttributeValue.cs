@@ -95,7 +95,7 @@ namespace Zenvatro.Css {
 			public override string ToString() {
 				// The value is always written in double quotes. A match type beyond the table is
 				// clamped to "*=".
-				return string.Concat(Prev, "[", this._name, infixes[(byte)System.Math.Min((byte)this._matchType, (byte)infixes.Length - 1)], "\"", this._value, "\"]");
+				return string.Concat(Prev, "[", this._name, infixes[Math.Min((int)this._matchType, infixes.Length - 1)], "\"", this._value, "\"]");
 			}
 		}
 	}

@@ -131,7 +131,7 @@ namespace Zenvatro.Css {
 				// The index is clamped to the last entry, so a combinator value beyond the table
 				// prints as " ~ ". "*" is written only when there is neither a type name nor a
 				// condition, so "*.a" prints as ".a".
-				return string.Concat(Prev, cmbnStr[(byte)System.Math.Min((byte)this._combinator, (byte)cmbnStr.Length - 1)], this._name ?? (EName)((this._option == null) ? "*" : ""), this._option);
+				return string.Concat(Prev, cmbnStr[Math.Min((int)this._combinator, cmbnStr.Length - 1)], this._name ?? (EName)((this._option == null) ? "*" : ""), this._option);
 			}
 		}
 	}

@@ -70,7 +70,7 @@ namespace Zenvatro.Html{
 		public static readonly AName Lang=new AName("lang",e=>HAttributeType.LanguageCodes);
 		public static readonly AName Language=new AName("language",e=>HAttributeType.Text);
 		public static readonly AName Link=new AName("link",e=>HAttributeType.Color);
-		public static readonly AName longdesc=new AName("longdesc",e=>HAttributeType.Uri);
+		public static readonly AName LongDesc=new AName("longdesc",e=>HAttributeType.Uri);
 		public static readonly AName MarginHeight=new AName("marginheight",e=>HAttributeType.Number);
 		public static readonly AName MarginWidth=new AName("marginwidth",e=>HAttributeType.Number);
 		public static readonly AName MaxLength=new AName("maxlength",e=>HAttributeType.Number);

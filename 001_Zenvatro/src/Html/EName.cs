@@ -136,7 +136,7 @@ namespace Zenvatro.Html
 		/// Appends nesting problems for the element's children to the list and recurses into each
 		/// child element. It never removes entries.
 		/// </summary>
-		internal readonly Action<HElement, List<CheckResult>> isCorrect;
+		internal readonly Action<HElement, List<CheckResult>> checkStruct;
 
 		#region constructor
 
@@ -153,7 +153,7 @@ namespace Zenvatro.Html
 			nameList.Add( name, this );
 			this.flags = HElementFlags.Inline;
 			this.omitEnd = False;
-			this.isCorrect = Unknown;
+			this.checkStruct = Unknown;
 		}
 		EName( string name, HElementFlags flags )
 			: base( name )
@@ -161,19 +161,19 @@ namespace Zenvatro.Html
 			nameList.Add( name, this );
 			this.flags = flags;
 			this.omitEnd = False;
-			this.isCorrect = Unknown;
+			this.checkStruct = Unknown;
 		}
 		/// <summary>
-		/// The omitEnd and isCorrect arguments are stored as given. The table above always passes
+		/// The omitEnd and checkStruct arguments are stored as given. The table above always passes
 		/// one of the static helpers or a lambda.
 		/// </summary>
-		EName( string name, HElementFlags flags, Predicate<HElement> omitEnd, Action<HElement, List<CheckResult>> isCorrect )
+		EName( string name, HElementFlags flags, Predicate<HElement> omitEnd, Action<HElement, List<CheckResult>> checkStruct )
 			: base( name )
 		{
 			nameList.Add( name, this );
 			this.flags = flags;
 			this.omitEnd = omitEnd;
-			this.isCorrect = isCorrect;
+			this.checkStruct = checkStruct;
 		}
 
 		#endregion
@@ -293,7 +293,7 @@ namespace Zenvatro.Html
 						}
 					// The child is checked even after an error was reported for it, so one bad
 					// subtree can add several results.
-					e.Name.isCorrect( e, result );
+					e.Name.checkStruct( e, result );
 				}
 				else if ( node.NodeType == HNodeType.DocumentType )
 					result.Add( new CheckResult( node, "DUCTYPE宣言を他の要素内に含めることはできません。" ) );
@@ -322,7 +322,7 @@ namespace Zenvatro.Html
 								result.Add( new CheckResult( node,
 									target._name + "要素に直接インライン要素を含むことは推奨されません(Strict DTDでは禁止)。"
 									) );
-							e.Name.isCorrect( e, result );
+							e.Name.checkStruct( e, result );
 						}
 						break;
 					case HNodeType.Comment:
@@ -388,7 +388,7 @@ namespace Zenvatro.Html
 									break;
 							}
 					}
-					e.Name.isCorrect( e, result );
+					e.Name.checkStruct( e, result );
 				}
 				else if ( node.NodeType == HNodeType.DocumentType )
 					result.Add( new CheckResult( node, "DUCTYPE宣言を他の要素内に含めることはできません。" ) );
@@ -409,7 +409,7 @@ namespace Zenvatro.Html
 								result.Add( new CheckResult( node,
 									"html要素には、head要素・body要素・frameset要素・コメント以外を含めることはできません。"
 									) );
-							e.Name.isCorrect( e, result );
+							e.Name.checkStruct( e, result );
 						}
 						break;
 					case HNodeType.Comment:
@@ -441,7 +441,7 @@ namespace Zenvatro.Html
 								result.Add( new CheckResult( node,
 									target._name + "要素にli要素以外を含めることはできません。"
 									) );
-							e.Name.isCorrect( e, result );
+							e.Name.checkStruct( e, result );
 						}
 						break;
 					case HNodeType.Comment:
@@ -473,7 +473,7 @@ namespace Zenvatro.Html
 								result.Add( new CheckResult( node,
 									target._name + "要素にdd要素・dt要素以外を含めることはできません。"
 									) );
-							e.Name.isCorrect( e, result );
+							e.Name.checkStruct( e, result );
 						}
 						break;
 					case HNodeType.Comment:
@@ -505,7 +505,7 @@ namespace Zenvatro.Html
 								result.Add( new CheckResult( node,
 									target._name + "要素にarea要素以外を含めることはできません。"
 									) );
-							e.Name.isCorrect( e, result );
+							e.Name.checkStruct( e, result );
 						}
 						break;
 					case HNodeType.Comment:
@@ -538,7 +538,7 @@ namespace Zenvatro.Html
 								result.Add( new CheckResult( node,
 									target._name + "要素にoption要素・optgroup要素以外を含めることはできません。"
 									) );
-							e.Name.isCorrect( e, result );
+							e.Name.checkStruct( e, result );
 						}
 						break;
 					case HNodeType.Comment:
@@ -567,7 +567,7 @@ namespace Zenvatro.Html
 								result.Add( new CheckResult( node,
 									target._name + "要素にoption要素以外を含めることはできません。"
 									) );
-							e.Name.isCorrect( e, result );
+							e.Name.checkStruct( e, result );
 						}
 						break;
 					case HNodeType.Comment:
@@ -625,7 +625,7 @@ namespace Zenvatro.Html
 								result.Add( new CheckResult( node,
 									target._name + "要素にcaption要素・col要素・colgroup要素thead要素・tbody要素・tfoot要素・tr要素以外を含めることはできません。"
 									) );
-							e.Name.isCorrect( e, result );
+							e.Name.checkStruct( e, result );
 						}
 						break;
 					case HNodeType.Comment:
@@ -657,7 +657,7 @@ namespace Zenvatro.Html
 								result.Add( new CheckResult( node,
 									target._name + "要素にtr要素以外を含めることはできません。"
 									) );
-							e.Name.isCorrect( e, result );
+							e.Name.checkStruct( e, result );
 						}
 						break;
 					case HNodeType.Comment:
@@ -686,7 +686,7 @@ namespace Zenvatro.Html
 								result.Add( new CheckResult( node,
 									target._name + "要素にth要素・td要素以外を含めることはできません。"
 									) );
-							e.Name.isCorrect( e, result );
+							e.Name.checkStruct( e, result );
 						}
 						break;
 					case HNodeType.Comment:
@@ -715,7 +715,7 @@ namespace Zenvatro.Html
 								result.Add( new CheckResult( node,
 									target._name + "要素にcol要素以外を含めることはできません。"
 									) );
-							e.Name.isCorrect( e, result );
+							e.Name.checkStruct( e, result );
 						}
 						break;
 					case HNodeType.Comment:
@@ -750,7 +750,7 @@ namespace Zenvatro.Html
 								result.Add( new CheckResult( node,
 									target._name + "要素にframeset要素・frame要素・nofeames要素以外を含めることはできません。"
 									) );
-							e.Name.isCorrect( e, result );
+							e.Name.checkStruct( e, result );
 						}
 						break;
 					case HNodeType.Comment:
@@ -790,7 +790,7 @@ namespace Zenvatro.Html
 								result.Add( new CheckResult( node,
 									"head要素に通常の要素を含めることはできません。"
 									) );
-							e.Name.isCorrect( e, result );
+							e.Name.checkStruct( e, result );
 						}
 						break;
 					case HNodeType.Comment:

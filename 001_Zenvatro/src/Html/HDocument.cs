@@ -104,12 +104,12 @@ namespace Zenvatro.Html
 		/// <summary>
 		/// 指定されたストリームを投入して、<see cref="HDocument"/>クラスの新しいインスタンスを初期化します。
 		/// </summary>
-		/// <param name="strem">HTMLが記載されているストリーム。</param>
+		/// <param name="stream">HTMLが記載されているストリーム。</param>
 		/// <returns></returns>
-		public static HDocument Load(Stream strem)
+		public static HDocument Load(Stream stream)
 		{
 			//独自の構文解析機を使って実現
-			return HParser.FromStream(strem);
+			return HParser.FromStream(stream);
 		}
 
 		/// <summary>
@@ -127,12 +127,12 @@ namespace Zenvatro.Html
 		/// <summary>
 		/// ファイルの文字コードを指定して、指定されたストリームを投入して、<see cref="HDocument"/>クラスの新しいインスタンスを初期化します。
 		/// </summary>
-		/// <param name="strem">HTMLが記載されているストリーム。</param>
+		/// <param name="stream">HTMLが記載されているストリーム。</param>
 		/// <returns></returns>
-		public static HDocument Load(Stream strem, Encoding encoding)
+		public static HDocument Load(Stream stream, Encoding encoding)
 		{
 			//独自の構文解析機を使って実現
-			return HParser.FromStream(strem, encoding);
+			return HParser.FromStream(stream, encoding);
 		}
 
 		/// <summary>

@@ -148,7 +148,7 @@ namespace Zenvatro.Html
 		/// <summary>
 		/// Traditionalなタイプのドキュメントタイプを取得します。
 		/// </summary>
-		public static HDocumentType Html4Traditional
+		public static HDocumentType Html4Transitional
 		{
 			get { return new HDocumentType("-//W3C//DTD HTML 4.01 Transitional//EN", "http://www.w3.org/TR/html4/loose.dtd"); }
 		}

@@ -238,7 +238,7 @@ namespace Zenvatro.Html
         public List<CheckResult> CheckStruct()
         {
             List<CheckResult> list = new List<CheckResult>();
-            _name.isCorrect(this, list);
+            _name.checkStruct(this, list);
             return list;
         }
 

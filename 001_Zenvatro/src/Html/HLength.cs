@@ -18,7 +18,7 @@ namespace Zenvatro.Html
         HLengthType _type;
         public HLengthType Type { get { return _type; } set { _type = value; } }
 
-        public HLength(ushort Length, HLengthType Type) { _length = Length; _type = Type; }
+        public HLength(ushort length, HLengthType type) { _length = length; _type = type; }
 
         public override string ToString()
         {
@@ -40,23 +40,23 @@ namespace Zenvatro.Html
 
             str = str.Trim();
 
-            var isSuccessed = false;
+            var succeeded = false;
             ushort length = 0;
             HLengthType type = default(HLengthType);
 
             if (str.EndsWith("%"))
             {
                 type = HLengthType.Ratio;
-                isSuccessed = ushort.TryParse(str.Substring(0, str.Length - 1), out length);
+                succeeded = ushort.TryParse(str.Substring(0, str.Length - 1), out length);
             }
             else
             {
                 type = HLengthType.Pixels;
-                isSuccessed = ushort.TryParse(str, out length);
+                succeeded = ushort.TryParse(str, out length);
             }
 
-            result = isSuccessed ? new HLength(length, type) : Empty;
-            return isSuccessed;
+            result = succeeded ? new HLength(length, type) : Empty;
+            return succeeded;
         }
     }
 
@@ -72,7 +72,7 @@ namespace Zenvatro.Html
         HMultiLengthType _type;
         public HMultiLengthType Type { get { return _type; } set { _type = value; } }
 
-        public HMultiLength(ushort Length, HMultiLengthType Type) { _length = Length; _type = Type; }
+        public HMultiLength(ushort length, HMultiLengthType type) { _length = length; _type = type; }
 
         public override string ToString()
         {
@@ -94,7 +94,7 @@ namespace Zenvatro.Html
             // A bare "*" means one share, so it is the same as "1*".
             if (str == "*") { result = new HMultiLength(1, HMultiLengthType.Relative); return true; }
 
-            var isSuccessed = false;
+            var succeeded = false;
             ushort length = 0;
             HMultiLengthType type = default(HMultiLengthType);
 
@@ -102,21 +102,21 @@ namespace Zenvatro.Html
             if (str.EndsWith("*"))
             {
                 type = HMultiLengthType.Relative;
-                isSuccessed = ushort.TryParse(str.Substring(0, str.Length - 1), out length);
+                succeeded = ushort.TryParse(str.Substring(0, str.Length - 1), out length);
             }
             else if (str.EndsWith("%"))
             {
                 type = HMultiLengthType.Ratio;
-                isSuccessed = ushort.TryParse(str.Substring(0, str.Length - 1), out length);
+                succeeded = ushort.TryParse(str.Substring(0, str.Length - 1), out length);
             }
             else
             {
                 type = HMultiLengthType.Pixels;
-                isSuccessed = ushort.TryParse(str, out length);
+                succeeded = ushort.TryParse(str, out length);
             }
 
-            result = isSuccessed ? new HMultiLength(length, type) : Empty;
-            return isSuccessed;
+            result = succeeded ? new HMultiLength(length, type) : Empty;
+            return succeeded;
         }
     }
 }

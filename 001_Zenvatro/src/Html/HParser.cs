@@ -48,9 +48,9 @@ namespace Zenvatro.Html
                 switch (item.Type)
                 {
                     case BlockType.CData:
-                        var CD = new HCData(item.Text);
-                        nowParent.Add(CD);
-                        CD.AddAnnotation(item.ParseInfo);
+                        var cdata = new HCData(item.Text);
+                        nowParent.Add(cdata);
+                        cdata.AddAnnotation(item.ParseInfo);
                         break;
                     case BlockType.Text:
                         if (preserveWhiteSpace) //空白を維持する場合
@@ -234,7 +234,7 @@ namespace Zenvatro.Html
                         //タグ書いたのと区間の追加
                         nowParent.Add(tag);
                         //import、linkタグ
-                        if (!((Enum)tag.Name.Flags).HasFlag(HElementFlags.Empty))
+                        if (!tag.Name.Flags.HasFlag(HElementFlags.Empty))
                             nowParent = tag;
                         //PreserveWhiteSpaceプロパティ設定
                         preserveWhiteSpace = (nowParent as HElement).NullOr(par => par.AncestorsAndSelf().Any(
@@ -254,15 +254,15 @@ namespace Zenvatro.Html
                             // A mismatched end tag closes every open element up to the nearest
                             // ancestor with that name. If there is none, the tag becomes a comment
                             // and nowParent is unchanged.
-                            var ddel = nowParent.Ancestors(name).FirstOrDefault();
-                            if (ddel == null)
+                            var ancestor = nowParent.Ancestors(name).FirstOrDefault();
+                            if (ancestor == null)
                             {
                                 nowParent.Add(new HComment(item + "―開始タグが見つかりません。"));
                             }
                             else
                             {
-                                ddel.AddAnnotation(item.ParseInfo);
-                                nowParent = ddel.Parent ?? root;
+                                ancestor.AddAnnotation(item.ParseInfo);
+                                nowParent = ancestor.Parent ?? root;
                             }
                         }
                         preserveWhiteSpace = (nowParent as HElement).NullOr(par => par.AncestorsAndSelf().Any(

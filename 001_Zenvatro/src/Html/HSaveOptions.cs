@@ -110,7 +110,7 @@ namespace Zenvatro.Html
 			}
 		}
 
-		private static bool False(HElement elment)
+		private static bool False(HElement element)
 		{
 			return false;
 		}

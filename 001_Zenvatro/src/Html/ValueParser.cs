@@ -37,12 +37,16 @@ namespace Zenvatro.Html
             // Unknown and None register their text as object, not string, so Get<string> never
             // returns them and GetLinkedType gives typeof(object) for them.
             _dataBase.Add(HAttributeType.Unknown, new ValueParser<object>(val => val.ToString(), (string str, out object result) =>
-
-            {             result =str;             return true;         }));
+            {
+                result = str;
+                return true;
+            }));
 
             _dataBase.Add(HAttributeType.None, new ValueParser<object>(val => val.ToString(), (string str, out object result) =>
-
-            {             result =str;             return true;         }));
+            {
+                result = str;
+                return true;
+            }));
 
             _dataBase.Add(HAttributeType.Number, DefaultParser<int>());
 
@@ -61,12 +65,21 @@ namespace Zenvatro.Html
             _dataBase.Add(HAttributeType.DateTime, new ValueParser<DateTimeOffset>(val => val.ToString("yyyy-MM-dd'T'HH:mm:ssK"), DateTimeOffset.TryParse));
 
             _dataBase.Add(HAttributeType.Character, new ValueParser<char>(val => val.ToString(), (string str, out char result) =>
-
-                {                     if (str.Length == 1)                     {                         result = str[0];                         return true;                     }                     result = '\0';                     return false;                 }));
+                {
+                    if (str.Length == 1)
+                    {
+                        result = str[0];
+                        return true;
+                    }
+                    result = '\0';
+                    return false;
+                }));
 
             _dataBase.Add(HAttributeType.ClassList, new ValueParser<string[]>(val => string.Join(" ", val), (string str, out string[] result) =>
-
-                {                     result = str.Split(whiteSpace, StringSplitOptions.RemoveEmptyEntries);                     return true;                 }));
+                {
+                    result = str.Split(whiteSpace, StringSplitOptions.RemoveEmptyEntries);
+                    return true;
+                }));
 
             // ColorTranslator.ToHtml writes a known colour by name and others as "#rrggbb".
             // Lowercasing matches the lowercasing done by TryParseColor.
@@ -167,7 +180,9 @@ namespace Zenvatro.Html
                 throw new ArgumentException("型は列挙型でなければなりません。", "T");
 
             return new ValueParser<T>(val => val.ToString().ToLower(), (string str, out T result) =>
-                    {                 return Enum.TryParse(str, true, out result);             });
+            {
+                return Enum.TryParse(str, true, out result);
+            });
         }
         private static ValueParser<T> HListTypeEnumParser<T>()
             where T : struct
@@ -176,7 +191,9 @@ namespace Zenvatro.Html
                 throw new ArgumentException("型は列挙型でなければなりません。", "T");
 
             return new ValueParser<T>(val => val.ToString().ToLower(), (string str, out T result) =>
-                    {                 return Enum.TryParse(str, true, out result);             });
+            {
+                return Enum.TryParse(str, true, out result);
+            });
         }
         /// <summary>
         /// Finds a public static bool TryParse(string, out T) on T by reflection and binds it to a
@@ -218,7 +235,7 @@ namespace Zenvatro.Html
                 // Lazy query: All and the following Select each enumerate it, so on success
                 // baseFunc runs twice per token.
                 var results = splitter.Invoke(str).Select(ToResult(baseFunc));
-                if (results.All(a => a.Successed))
+                if (results.All(a => a.Succeeded))
                 {
                     result = results.Select(a => a.Result).ToArray();
                     return true;
@@ -238,7 +255,6 @@ namespace Zenvatro.Html
             // "grey" is replaced anywhere in the text, so "lightgrey" becomes "lightgray" before
             // the KnownColor lookup.
             str = str.Trim().ToLower()
-
                 .Replace("grey", "gray");
 
             var knownColor = KnownColor.ActiveBorder;
@@ -315,8 +331,8 @@ namespace Zenvatro.Html
         /// </summary>
         private class ConvertResult<T>
         {
-            public ConvertResult(T result, bool successed) { Successed = successed; Result = result; }
-            public bool Successed { get; private set; }
+            public ConvertResult(T result, bool succeeded) { Succeeded = succeeded; Result = result; }
+            public bool Succeeded { get; private set; }
             public T Result { get; private set; }
         }
 
@@ -325,8 +341,8 @@ namespace Zenvatro.Html
             return (string str) =>
             {
                 T result;
-                var successed = target.Invoke(str, out result);
-                return new ConvertResult<T>(result, successed);
+                var succeeded = target.Invoke(str, out result);
+                return new ConvertResult<T>(result, succeeded);
             };
         }
 

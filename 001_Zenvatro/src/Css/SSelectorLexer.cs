@@ -130,7 +130,7 @@ namespace Zenvatro.Css
         /// Splits selector text into tokens. Every whitespace run becomes one " " token, and the
         /// sequence always ends with a " " token, even when the input is unterminated.
         /// </summary>
-        static IEnumerable<string> _ss(this string str)
+        static IEnumerable<string> SplitTokens(this string str)
         {
             int i;
             int startIndex = 0;
@@ -278,7 +278,7 @@ namespace Zenvatro.Css
 
         public static string[] SelectorSplit(this string str)
         {
-            return _ss(str).ToArray();
+            return SplitTokens(str).ToArray();
         }
     }
 }
