@@ -7,7 +7,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
 using System.Windows.Forms;
-using m = Zenvatro.Html;
+using Zenvatro.Html;
 using System.Text.RegularExpressions;
 using System.Drawing;
 
@@ -42,10 +42,10 @@ namespace ZalvaVik {
 		ImageView iv;
 		string rootDirectory = "";
 
-		m::HDocument hDoc;
+		HDocument hDoc;
 		bool checkEventFlag = true;
-		bool hEditting;
-		bool sEditting;
+		bool hEditing;
+		bool sEditing;
 		int hEncodePage;
 		int sEncodePage;
 		TreeNode hFileNode;
@@ -143,8 +143,8 @@ namespace ZalvaVik {
 			}
 
 			//編集フラグを初期化
-			hEditted = false;
-			sEditted = false;
+			hEdited = false;
+			sEdited = false;
 			lblHtmlFileName.BackColor = Color.MintCream;
 			lblCssFileName.BackColor = Color.MintCream;
 		}
@@ -457,8 +457,8 @@ namespace ZalvaVik {
 		/// <summary>
 		/// ファイルをファイルツリーに追加する
 		/// </summary>
-		void AddFileNode(TreeNodeCollection nodes, string path, string searchParttern, int imageID) {
-			foreach (var fName in Directory.EnumerateFiles(path, searchParttern, SearchOption.TopDirectoryOnly)) {
+		void AddFileNode(TreeNodeCollection nodes, string path, string searchPattern, int imageID) {
+			foreach (var fName in Directory.EnumerateFiles(path, searchPattern, SearchOption.TopDirectoryOnly)) {
 				var n = nodes.Add(fName, Path.GetFileNameWithoutExtension(fName), imageID, imageID);
 				n.Tag = Path.GetExtension(fName);
 				n.ToolTipText = n.Text + n.Tag;
@@ -523,21 +523,21 @@ namespace ZalvaVik {
 			using (var stream = File.OpenRead(path)) {
 				if (encoding == null) {
 					// Without a detected encoding, the system default code page is used.
-					encoding = m::HDocument.FindEncoding(stream) ?? Encoding.Default;
+					encoding = HDocument.FindEncoding(stream) ?? Encoding.Default;
 				}
 				hEncodePage = encoding.CodePage;
 				txtHtml.LoadFile(stream, encoding);
 			}
 			// Loading raises TextChanged, which marks the document edited, so the flag is cleared
 			// after the load.
-			hEditted = false;
+			hEdited = false;
 			lblHtmlFileName.Text = Path.GetFullPath(path);
 			ShowEncoding();
 
 			if (!Options.CssAutoLoad)
 				return;
-			var doc = m::HDocument.Parse(txtHtml.Text);
-			var link = doc.Root.Element(m::EName.Head).Elements(m::EName.Link).FirstOrDefault((Func<m::HElement, bool>)(Zenvatro.Css.SSelectorBase)new Zenvatro.Css.SSelector("[rel='stylesheet'][href]"));
+			var doc = HDocument.Parse(txtHtml.Text);
+			var link = doc.Root.Element(EName.Head).Elements(EName.Link).FirstOrDefault((Func<HElement, bool>)new Zenvatro.Css.SSelector("[rel='stylesheet'][href]"));
 			if (link == null)
 				return;
 			Application.DoEvents();
@@ -545,7 +545,7 @@ namespace ZalvaVik {
 			// for the GetFullPath call only. An absolute href is unaffected.
 			var currentDirectory = Environment.CurrentDirectory;
 			Environment.CurrentDirectory = Path.GetDirectoryName(path);
-			var cssPath = Path.GetFullPath(link.Attribute(m::AName.HRef).Text);
+			var cssPath = Path.GetFullPath(link.Attribute(AName.HRef).Text);
 			Environment.CurrentDirectory = currentDirectory;
 			// LoadCssFile calls ShowEncoding itself, so the return after it skips the call at the
 			// end.
@@ -572,7 +572,7 @@ namespace ZalvaVik {
 				sEncodePage = encoding.CodePage;
 				txtCss.LoadFile(stream, encoding);
 			}
-			sEditted = false;
+			sEdited = false;
 			lblCssFileName.Text = Path.GetFullPath(path);
 			//エンコードメニューにチェックをつける
 			ShowEncoding();
@@ -836,16 +836,16 @@ namespace ZalvaVik {
 			if (trvFiles.SelectedNode == null)
 				return;
 			//ファイル作成
-			var doc = new m::HDocument {
-				new m::HElement("html") {
-					new m::HElement("head") {
-						new m::HElement("meta",
-							m::HAttribute.Create(m::AName.HttpEquiv, "Content-Type"),
-							m::HAttribute.Create(m::AName.Content, "text/html; charset=" + Encoding.Default.WebName)
+			var doc = new HDocument {
+				new HElement("html") {
+					new HElement("head") {
+						new HElement("meta",
+							HAttribute.Create(AName.HttpEquiv, "Content-Type"),
+							HAttribute.Create(AName.Content, "text/html; charset=" + Encoding.Default.WebName)
 						),
-						new m::HElement("title")
+						new HElement("title")
 					},
-					new m::HElement("body") {
+					new HElement("body") {
 						""
 					}
 				}
@@ -971,7 +971,7 @@ namespace ZalvaVik {
 			Close();
 		}
 
-		void CreateNode(string path, string extention, int imageID) {
+		void CreateNode(string path, string extension, int imageID) {
 		}
 
 		/// <summary>
@@ -1022,7 +1022,7 @@ namespace ZalvaVik {
 			hEncodePage = encoding.CodePage;
 			if (!SaveGeneric(path, encoding, text))
 				return;
-			hEditted = false;
+			hEdited = false;
 			ShowEncoding();
 		}
 
@@ -1046,7 +1046,7 @@ namespace ZalvaVik {
 			sEncodePage = encoding.CodePage;
 			if (!SaveGeneric(path, encoding, text))
 				return;
-			sEditted = false;
+			sEdited = false;
 			ShowEncoding();
 		}
 
@@ -1100,9 +1100,9 @@ namespace ZalvaVik {
 			//選択した部分を切り取る
 			selected.Cut();
 			if (selected == txtHtml)
-				hEditted = true;
+				hEdited = true;
 			else
-				sEditted = true;
+				sEdited = true;
 			UndoRedoEnableChange();
 		}
 
@@ -1129,9 +1129,9 @@ namespace ZalvaVik {
 			//コピーまたは切り取られた部分を貼り付ける
 			selected.Paste();
 			if (selected == txtHtml)
-				hEditted = true;
+				hEdited = true;
 			else
-				sEditted = true;
+				sEdited = true;
 			UndoRedoEnableChange();
 		}
 
@@ -1174,9 +1174,9 @@ namespace ZalvaVik {
 			ParseHtml();
 			//center要素をdiv要素に変換
 			if (Options.CenterConvert) {
-				foreach (var item in hDoc.Descendants(m::EName.Center)) {
-					item.Name = m::EName.Div;
-					var style = item.GetAttributeText(m::AName.Style);
+				foreach (var item in hDoc.Descendants(EName.Center)) {
+					item.Name = EName.Div;
+					var style = item.GetAttributeText(AName.Style);
 					// A "; " or " " separator is added depending on whether the existing style
 					// already ends with ';'.
 					if (style == null)
@@ -1185,19 +1185,19 @@ namespace ZalvaVik {
 						style += " text-align: center;";
 					else
 						style += "; text-align: center;";
-					item.SetAttributeText(m::AName.Style, style);
+					item.SetAttributeText(AName.Style, style);
 				}
 			}
 			//font要素をspan要素に変換
 			if (Options.FontConvert) {
-				foreach (var item in hDoc.Descendants(m::EName.Font)) {
-					item.Name = m::EName.Span;
-					var style = item.GetAttributeText(m::AName.Style);
+				foreach (var item in hDoc.Descendants(EName.Font)) {
+					item.Name = EName.Span;
+					var style = item.GetAttributeText(AName.Style);
 					if (style == null)
 						style = "";
 					else if (!style.Trim().EndsWith(";"))
 						style += ";";
-					var newStyle = item.GetAttributeText(m::AName.Size);
+					var newStyle = item.GetAttributeText(AName.Size);
 					if (!string.IsNullOrWhiteSpace(newStyle)) {
 						// Any relative size ("+2" or "-1") becomes larger or smaller, whatever the
 						// number.
@@ -1236,18 +1236,18 @@ namespace ZalvaVik {
 							}
 						}
 					}
-					newStyle = item.GetAttributeText(m::AName.Face);
+					newStyle = item.GetAttributeText(AName.Face);
 					if (!string.IsNullOrWhiteSpace(newStyle)) {
 						style += " font-family: '" + newStyle + "';";
 					}
-					newStyle = item.GetAttributeText(m::AName.Color);
+					newStyle = item.GetAttributeText(AName.Color);
 					if (!string.IsNullOrWhiteSpace(newStyle)) {
 						style += " color: " + newStyle + ";";
 					}
-					item.SetAttributeText(m::AName.Size, null);
-					item.SetAttributeText(m::AName.Face, null);
-					item.SetAttributeText(m::AName.Color, null);
-					item.SetAttributeText(m::AName.Style, style);
+					item.SetAttributeText(AName.Size, null);
+					item.SetAttributeText(AName.Face, null);
+					item.SetAttributeText(AName.Color, null);
+					item.SetAttributeText(AName.Style, style);
 				}
 			}
 
@@ -1259,7 +1259,7 @@ namespace ZalvaVik {
 			// back afterwards because Options.HtmlFormat is shared with every other format call.
 			if (hDoc.Element("?xml") != null) {
 				var format = Options.HtmlFormat.FormatType;
-				Options.HtmlFormat.FormatType = m::SaveFormat.None;
+				Options.HtmlFormat.FormatType = SaveFormat.None;
 				txtHtml.Paste(hDoc.ToString(0, Options.HtmlFormat));
 				Options.HtmlFormat.FormatType = format;
 			} else {
@@ -1270,7 +1270,7 @@ namespace ZalvaVik {
 			UndoRedoEnableChange();
 			// Parse again so hDoc and its parse positions match the newly pasted text.
 			ParseHtml();
-			hEditted = true;
+			hEdited = true;
 		}
 
 		/// <summary>
@@ -1299,7 +1299,7 @@ namespace ZalvaVik {
 		/// Htmlを解析する
 		/// </summary>
 		void ParseHtml() {
-			hDoc = m::HDocument.Parse(txtHtml.Text);
+			hDoc = HDocument.Parse(txtHtml.Text);
 			if (tsi構文チェックモード.Checked && (hDoc.Root != null)) {
 				// The flag keeps SelectedIndexChanged from jumping the caret while the list is
 				// rebound and its selection cleared.
@@ -1398,8 +1398,8 @@ namespace ZalvaVik {
 		/// ショートカットキーの編集
 		/// </summary>
 		void ショートカットキーの編集(object sender, EventArgs e) {
-			var deb = new ShortCutForm();
-			if (deb.ShowDialog(this) == DialogResult.OK) {
+			var form = new ShortCutForm();
+			if (form.ShowDialog(this) == DialogResult.OK) {
 				//ショートカットキーをリセットして、設定しなおす
 				ResetShortCutKey();
 				SetShortCutKey();
@@ -1468,7 +1468,7 @@ namespace ZalvaVik {
 		/// <summary>
 		/// フロム上の行番号と列番号を表示
 		/// </summary>
-		void ShowCarretPlace() {
+		void ShowCaretPlace() {
 			// Line and column indexes are zero-based, so the first line shows as 0.
 			stlRow.Text = selected.GetLineFromCharIndex(selected.SelectionStart) + "行";
 			stlCol.Text = (selected.SelectionStart - selected.GetFirstCharIndexOfCurrentLine()) + "列";
@@ -1478,7 +1478,7 @@ namespace ZalvaVik {
 		/// <summary>
 		/// 属性の前に要素に名前を検出する
 		/// </summary>
-		void FildElementName(Action<ACSNode> action) {
+		void FindElementName(Action<ACSNode> action) {
 			//自動補完が無効であったら終了
 			if (hCompleter == null)
 				return;
@@ -1518,7 +1518,7 @@ namespace ZalvaVik {
 		/// <summary>
 		/// 開き掛けている要素である場合のみ
 		/// </summary>
-		void OnlyInOpendTag(Action<ACSNode> action) {
+		void OnlyInOpenedTag(Action<ACSNode> action) {
 			//自動補完が無効であったら終了
 			if (hCompleter == null)
 				return;
@@ -1534,7 +1534,7 @@ namespace ZalvaVik {
 				var liEnd = text.LastIndexOf('>', start - 1);
 				//liStartからカーソルの間に'>'がなければ要素の開始タグの中である
 				if (liEnd < liStart) {
-					// Unlike FildElementName, this also requires that no '>' closes the tag before
+					// Unlike FindElementName, this also requires that no '>' closes the tag before
 					// the next '<'. So typing '>' inside an already closed tag adds nothing.
 					var atEnd = text.IndexOf('<', start);
 					var liend = text.IndexOf('>', start);
@@ -1565,7 +1565,7 @@ namespace ZalvaVik {
 			selected = (ZenvatroRichTextBox)sender;
 			ShowEncoding();
 			UndoRedoEnableChange();
-			ShowCarretPlace();
+			ShowCaretPlace();
 		}
 
 		/// <summary>
@@ -1626,9 +1626,9 @@ namespace ZalvaVik {
 		void txtBoth_TextChanged(object sender, EventArgs e) {
 			UndoRedoEnableChange();
 			if (sender == txtHtml)
-				hEditted = true;
-			else if (!sEditted)
-				sEditted = true;
+				hEdited = true;
+			else if (!sEdited)
+				sEdited = true;
 		}
 
 		/// <summary>
@@ -1636,7 +1636,7 @@ namespace ZalvaVik {
 		/// </summary>
 		void txtHtml_BeginEditLine(ZenvatroRichTextBox sender, LineEditEventArgs e) {
 			tmrHTMLHighlight.Stop();
-			hEditting = true;
+			hEditing = true;
 		}
 
 		/// <summary>
@@ -1644,7 +1644,7 @@ namespace ZalvaVik {
 		/// </summary>
 		void txtHtml_EndEditLine(ZenvatroRichTextBox sender, LineEditEventArgs e) {
 			ParseHtml();
-			hEditting = false;
+			hEditing = false;
 		}
 
 		/// <summary>
@@ -1653,13 +1653,13 @@ namespace ZalvaVik {
 		void txtHtml_KeyPress(object sender, KeyPressEventArgs e) {
 			if (e.KeyChar == ' ') {
 				//半角スペースが入力された時の処理
-				FildElementName(node => {
+				FindElementName(node => {
 					hCompleter.Begin(1, node);
 				});
 			} else if (e.KeyChar == '>') {
 				//キー入力を差し替え
 				var index = txtHtml.SelectionStart;
-				OnlyInOpendTag(node => {
+				OnlyInOpenedTag(node => {
 					// The typed '>' is replaced by '>' plus the entry's After text. The caret is
 					// put straight after '>', between the new tags.
 					txtHtml.Paste(">" + node.After);
@@ -1686,9 +1686,9 @@ namespace ZalvaVik {
 			if (e.Handled) {
 				UndoRedoEnableChange();
 				if (selected == txtHtml)
-					hEditted = true;
-				else if (!sEditted)
-					sEditted = true;
+					hEdited = true;
+				else if (!sEdited)
+					sEdited = true;
 			}
 		}
 
@@ -1711,13 +1711,13 @@ namespace ZalvaVik {
 		void txtHtml_SafeSelectionChanged(object sender, EventArgs e) {
 			// Each caret move restarts the 300 ms timer. The highlight only runs after a pause
 			// with an empty selection.
-			if (!hEditting && Options.TagStrong) {
+			if (!hEditing && Options.TagStrong) {
 				tmrHTMLHighlight.Stop();
 				if (txtHtml.SelectionLength == 0) {
 					tmrHTMLHighlight.Start();
 				}
 			}
-			ShowCarretPlace();
+			ShowCaretPlace();
 		}
 
 		/// <summary>
@@ -1733,14 +1733,14 @@ namespace ZalvaVik {
 		void txtCss_BeginEditLine(ZenvatroRichTextBox sender, LineEditEventArgs e) {
 			// The CSS pane shares the HTML highlight timer.
 			tmrHTMLHighlight.Stop();
-			sEditting = true;
+			sEditing = true;
 		}
 
 		/// <summary>
 		/// 行編集終了時の処理
 		/// </summary>
 		void txtCss_EndEditLine(ZenvatroRichTextBox sender, LineEditEventArgs e) {
-			sEditting = false;
+			sEditing = false;
 		}
 
 		/// <summary>
@@ -1794,9 +1794,9 @@ namespace ZalvaVik {
 			if (e.Handled) {
 				UndoRedoEnableChange();
 				if (selected == txtHtml)
-					hEditted = true;
-				else if (!sEditted)
-					sEditted = true;
+					hEdited = true;
+				else if (!sEdited)
+					sEdited = true;
 			}
 		}
 
@@ -1826,13 +1826,13 @@ namespace ZalvaVik {
 		/// 領域選択の変更時の処理
 		/// </summary>
 		void txtCss_SafeSelectionChanged(object sender, EventArgs e) {
-			if (!sEditting && Options.SelectorStrong) {
+			if (!sEditing && Options.SelectorStrong) {
 				tmrHTMLHighlight.Stop();
 				if (txtCss.SelectionLength == 0) {
 					tmrHTMLHighlight.Start();
 				}
 			}
-			ShowCarretPlace();
+			ShowCaretPlace();
 		}
 
 		/// <summary>
@@ -1849,9 +1849,9 @@ namespace ZalvaVik {
 				// FirstOrDefault is used for its side effect. Only the first element or text node
 				// whose parse range strictly contains the caret is marked.
 				hDoc.DescendantNodes().FirstOrDefault(m => {
-					if (m.NodeType != m::HNodeType.Element && m.NodeType != m::HNodeType.Text)
+					if (m.NodeType != HNodeType.Element && m.NodeType != HNodeType.Text)
 						return false;
-					var info = m.Annotations<m::HParseInfo>();
+					var info = m.Annotations<HParseInfo>();
 					if (info.Any(p => p.Index < index && index < p.Index + p.Length)) {
 						txtHtml.Mark(Color.LightGray, info);
 						return true;
@@ -1910,7 +1910,7 @@ namespace ZalvaVik {
 				txtCss.Mark(Color.LightGray, before, aco);
 				txtHtml.ResetMark();
 				// Every HTML element matching the selector is marked at its parse positions.
-				txtHtml.Mark(Color.LightGray, hDoc.Descendants().Where((Func<m::HElement, bool>)(Zenvatro.Css.SSelectorBase)ssg).SelectMany(elm => elm.Annotations<m::HParseInfo>()));
+				txtHtml.Mark(Color.LightGray, hDoc.Descendants().Where((Func<HElement, bool>)ssg).SelectMany(elm => elm.Annotations<HParseInfo>()));
 			}
 		}
 
@@ -1931,12 +1931,12 @@ namespace ZalvaVik {
 			if (!checkEventFlag)
 				return;
 			if (lstStructCheck.SelectedItem != null) {
-				var checkResult = (m::CheckResult)lstStructCheck.SelectedItem;
+				var checkResult = (CheckResult)lstStructCheck.SelectedItem;
 				txtHtml.ResetMark();
 				// The caret goes to the smallest parse position recorded for the reported node.
-				txtHtml.Select(checkResult.Node.Annotations<m::HParseInfo>().Min(f => f.Index), 0);
+				txtHtml.Select(checkResult.Node.Annotations<HParseInfo>().Min(f => f.Index), 0);
 				txtHtml.ScrollToCaret();
-				txtHtml.Mark(Color.LightSalmon, checkResult.Node.Annotations<m::HParseInfo>());
+				txtHtml.Mark(Color.LightSalmon, checkResult.Node.Annotations<HParseInfo>());
 			}
 		}
 
@@ -1967,7 +1967,7 @@ namespace ZalvaVik {
 		bool CheckHtmlEdit() {
 			// Returning true means the caller must abort: either Cancel, or Yes with the Save As
 			// dialog dismissed or the save failed.
-			if (hEditted) {
+			if (hEdited) {
 				switch (MessageBox.Show("\"" + lblHtmlFileName.Text + "\"は変更されています。保存しますか?", "μHTML Edtior", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Asterisk)) {
 				case DialogResult.Yes:
 					if (lblHtmlFileName.Text == "") {
@@ -1985,7 +1985,7 @@ namespace ZalvaVik {
 						}
 					}
 					SaveHtml(lblHtmlFileName.Text);
-					return hEditted;
+					return hEdited;
 				case DialogResult.No:
 					return false;
 				case DialogResult.Cancel:
@@ -1999,7 +1999,7 @@ namespace ZalvaVik {
 		/// Css文書の未保存チェック
 		/// </summary>
 		bool CheckCssEdit() {
-			if (sEditted) {
+			if (sEdited) {
 				switch (MessageBox.Show("\"" + lblCssFileName.Text + "\"は変更されています。保存しますか?", "μHTML Edtior", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Asterisk)) {
 				case DialogResult.Yes:
 					if (lblCssFileName.Text == "") {
@@ -2017,7 +2017,7 @@ namespace ZalvaVik {
 						}
 					}
 					SaveCss(lblCssFileName.Text);
-					return sEditted;
+					return sEdited;
 				case DialogResult.No:
 					return false;
 				case DialogResult.Cancel:
@@ -2031,38 +2031,38 @@ namespace ZalvaVik {
 		/// The label turns Bisque while there are unsaved changes and MintCream once saved or
 		/// loaded.
 		/// </summary>
-		bool hEditted {
+		bool hEdited {
 			get {
-				return _hEditted;
+				return _hEdited;
 			}
 			set {
-				if (_hEditted != value) {
+				if (_hEdited != value) {
 					if (value) {
 						lblHtmlFileName.BackColor = Color.Bisque;
 					} else {
 						lblHtmlFileName.BackColor = Color.MintCream;
 					}
-					_hEditted = value;
+					_hEdited = value;
 				}
 			}
 		}
-		bool _hEditted;
+		bool _hEdited;
 
-		bool sEditted {
+		bool sEdited {
 			get {
-				return _sEditted;
+				return _sEdited;
 			}
 			set {
-				if (_sEditted != value) {
+				if (_sEdited != value) {
 					if (value) {
 						lblCssFileName.BackColor = Color.Bisque;
 					} else {
 						lblCssFileName.BackColor = Color.MintCream;
 					}
-					_sEditted = value;
+					_sEdited = value;
 				}
 			}
 		}
-		bool _sEditted;
+		bool _sEdited;
 	}
 }

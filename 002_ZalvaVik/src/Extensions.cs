@@ -69,7 +69,7 @@ namespace ZalvaVik
 		/// 環境設定ファイルに保存するコマンドの文字列を返します。
 		/// 組み込みのコマンドはその名前、挿入メニューの項目はその要素名になります。
 		/// </summary>
-		public static string ToText2(this CommandID id)
+		public static string ToSettingText(this CommandID id)
 		{
 			if (id < 0)
 				return id.ToString();
@@ -104,7 +104,7 @@ namespace ZalvaVik
 		/// <summary>
 		/// 文字列中の \n、\t、\\ を、それが表す文字に変換します。
 		/// </summary>
-		public static string EscapeToEscape(this string text)
+		public static string Unescape(this string text)
 		{
 			return Regex.Replace(text, @"\\[nt\\]", m => m.Value == @"\n" ? "\n" : m.Value == @"\t" ? "\t" : "\\");
 		}

@@ -125,7 +125,7 @@ namespace ZalvaVik
 
 			try
 			{
-				Replace(matching(getRegex()), this.chkEscape.Checked ? txtReplace.Text.EscapeToEscape() : txtReplace.Text);
+				Replace(matching(getRegex()), this.chkEscape.Checked ? txtReplace.Text.Unescape() : txtReplace.Text);
 				parent.UndoRedoEnableChange();
 			}
 			catch (Exception ex)
@@ -153,7 +153,7 @@ namespace ZalvaVik
 				+ txtFind.Text + "\"→\"" + txtReplace.Text + "\",大文字と小文字を区別" + (chkLS.Checked ? "する" : "しない");
 			// Regex.Replace expands $ substitutions in the replacement, so in plain-text mode each
 			// "$" is doubled and the text goes in as typed.
-			var replacer = this.chkEscape.Checked ? txtReplace.Text.EscapeToEscape() : txtReplace.Text;
+			var replacer = this.chkEscape.Checked ? txtReplace.Text.Unescape() : txtReplace.Text;
 			if (!chkRegex.Checked)
 				replacer = replacer.Replace("$", "$$");
 			if (cmbTarget.SelectedIndex != 0)

@@ -307,57 +307,56 @@ namespace ZalvaVik
 			head.Add(new HElement("link", HAttribute.Create("rel", "stylesheet"), HAttribute.Create("href", "./style.css"), HAttribute.Create("type", "text/css")));
 			html.Add(head);
 			var body = new HElement("body");
-			var sckeys = new HElement("ul", HAttribute.Create("id", "short-cut-keys"));
-			sckeys.Add(Options.ShortCutCommands
-				.Select(pair => new HElement("li", HAttribute.Create("key", pair.Key.ToString()), pair.Value.ToText2())));
-			body.Add(sckeys);
-			var kb = new HElement("div", HAttribute.Create("id", "window"));
-			kb.Add(new HElement("span", HAttribute.Create("id", "width"), Options.WindowSize.Width));
-			kb.Add("×");
-			kb.Add(new HElement("span", HAttribute.Create("id", "height"), Options.WindowSize.Height));
-			body.Add(kb);
-			var mb = new HElement("div", HAttribute.Create("id", "visible"));
-			mb.Add(new HElement("p", HAttribute.Create("id", "file-pane"), Options.FilePaneVisible));
-			mb.Add(new HElement("p", HAttribute.Create("id", "html-pane"), Options.HtmlPaneVisible));
-			mb.Add(new HElement("p", HAttribute.Create("id", "css-pane"), Options.CssPaneVisible));
-			body.Add(mb);
-			var ob = new HElement("div", HAttribute.Create("id", "split-vertical"));
-			ob.Add(new HElement("p", HAttribute.Create("id", "file-editors"), Options.SplitOrientation1 == Orientation.Vertical));
-			ob.Add(new HElement("p", HAttribute.Create("id", "html-css"), Options.SplitOrientation3 == Orientation.Vertical));
-			body.Add(ob);
+			var shortCutKeys = new HElement("ul", HAttribute.Create("id", "short-cut-keys"));
+			shortCutKeys.Add(Options.ShortCutCommands
+				.Select(pair => new HElement("li", HAttribute.Create("key", pair.Key.ToString()), pair.Value.ToSettingText())));
+			body.Add(shortCutKeys);
+			var window = new HElement("div", HAttribute.Create("id", "window"));
+			window.Add(new HElement("span", HAttribute.Create("id", "width"), Options.WindowSize.Width));
+			window.Add("×");
+			window.Add(new HElement("span", HAttribute.Create("id", "height"), Options.WindowSize.Height));
+			body.Add(window);
+			var visible = new HElement("div", HAttribute.Create("id", "visible"));
+			visible.Add(new HElement("p", HAttribute.Create("id", "file-pane"), Options.FilePaneVisible));
+			visible.Add(new HElement("p", HAttribute.Create("id", "html-pane"), Options.HtmlPaneVisible));
+			visible.Add(new HElement("p", HAttribute.Create("id", "css-pane"), Options.CssPaneVisible));
+			body.Add(visible);
+			var splitVertical = new HElement("div", HAttribute.Create("id", "split-vertical"));
+			splitVertical.Add(new HElement("p", HAttribute.Create("id", "file-editors"), Options.SplitOrientation1 == Orientation.Vertical));
+			splitVertical.Add(new HElement("p", HAttribute.Create("id", "html-css"), Options.SplitOrientation3 == Orientation.Vertical));
+			body.Add(splitVertical);
 			body.Add(new HElement("div", HAttribute.Create("id", "css-auto-load"), Options.CssAutoLoad));
-			var nb = new HElement("div", HAttribute.Create("id", "editor"));
-			nb.Add(new HElement("p", HAttribute.Create("id", "syntax-highlight"), Options.SyntaxHighlight));
-			nb.Add(new HElement("p", HAttribute.Create("id", "auto-complete"), Options.AutoComplete));
-			nb.Add(new HElement("p", HAttribute.Create("id", "tag-emphasis"), Options.TagStrong));
-			nb.Add(new HElement("p", HAttribute.Create("id", "selector-emphasis"), Options.SelectorStrong));
-			nb.Add(new HElement("p", HAttribute.Create("id", "undo-count"), Options.UndoCount));
+			var editor = new HElement("div", HAttribute.Create("id", "editor"));
+			editor.Add(new HElement("p", HAttribute.Create("id", "syntax-highlight"), Options.SyntaxHighlight));
+			editor.Add(new HElement("p", HAttribute.Create("id", "auto-complete"), Options.AutoComplete));
+			editor.Add(new HElement("p", HAttribute.Create("id", "tag-emphasis"), Options.TagStrong));
+			editor.Add(new HElement("p", HAttribute.Create("id", "selector-emphasis"), Options.SelectorStrong));
+			editor.Add(new HElement("p", HAttribute.Create("id", "undo-count"), Options.UndoCount));
 			// The size is written in points and read back as the Font size. This round-trips only
 			// while the Font unit is points, which it is for every Font built in this class.
-			nb.Add(new HElement("p", HAttribute.Create("id", "font-size"), Options.EditFont.SizeInPoints));
-			nb.Add(new HElement("p", HAttribute.Create("id", "font-family"), Options.EditFont.FontFamily.Name));
-			nb.Add(new HElement("p", HAttribute.Create("id", "font-style"), (int)Options.EditFont.Style));
-			nb.Add(new HElement("p", HAttribute.Create("id", "upper"), Options.HtmlFormat.FormatType == SaveFormat.ElementNameToUpper));
-			nb.Add(new HElement("p", HAttribute.Create("id", "font"), Options.FontConvert));
-			nb.Add(new HElement("p", HAttribute.Create("id", "center"), Options.CenterConvert));
-			nb.Add(new HElement("p", HAttribute.Create("id", "indent"), (int)Options.HtmlFormat.IndentType));
-			nb.Add(new HElement("p", HAttribute.Create("id", "omit-end-enable"), Options.OmitEnd));
+			editor.Add(new HElement("p", HAttribute.Create("id", "font-size"), Options.EditFont.SizeInPoints));
+			editor.Add(new HElement("p", HAttribute.Create("id", "font-family"), Options.EditFont.FontFamily.Name));
+			editor.Add(new HElement("p", HAttribute.Create("id", "font-style"), (int)Options.EditFont.Style));
+			editor.Add(new HElement("p", HAttribute.Create("id", "upper"), Options.HtmlFormat.FormatType == SaveFormat.ElementNameToUpper));
+			editor.Add(new HElement("p", HAttribute.Create("id", "font"), Options.FontConvert));
+			editor.Add(new HElement("p", HAttribute.Create("id", "center"), Options.CenterConvert));
+			editor.Add(new HElement("p", HAttribute.Create("id", "indent"), (int)Options.HtmlFormat.IndentType));
+			editor.Add(new HElement("p", HAttribute.Create("id", "omit-end-enable"), Options.OmitEnd));
 
-			var en = new HElement("ul", HAttribute.Create("id", "omit-end"));
-			en.Add(Options.Omittable.Select(n => new HElement("li", n)));
-			nb.Add(en);
-			var il = new HElement("ul", HAttribute.Create("id", "inline"));
-			il.Add(Options.Inline.Select(n => new HElement("li", n)));
-			nb.Add(il);
-			var bl = new HElement("ul", HAttribute.Create("id", "block"));
-			bl.Add(Options.Block.Select(n => new HElement("li", n)));
-			nb.Add(bl);
+			var omitEnd = new HElement("ul", HAttribute.Create("id", "omit-end"));
+			omitEnd.Add(Options.Omittable.Select(n => new HElement("li", n)));
+			editor.Add(omitEnd);
+			var inline = new HElement("ul", HAttribute.Create("id", "inline"));
+			inline.Add(Options.Inline.Select(n => new HElement("li", n)));
+			editor.Add(inline);
+			var block = new HElement("ul", HAttribute.Create("id", "block"));
+			block.Add(Options.Block.Select(n => new HElement("li", n)));
+			editor.Add(block);
 			
-			body.Add(nb);
+			body.Add(editor);
 			html.Add(body);
 			doc.Add(html);
 
-			var xml = doc;
 			// 保存ディレクトリが存在しない場合、保存ディレクトリを作ります
 			if (!System.IO.Directory.Exists(Application.StartupPath + "/config"))
 				System.IO.Directory.CreateDirectory(Application.StartupPath + "/config");
@@ -368,7 +367,7 @@ namespace ZalvaVik
 				// file.
 				sw = new System.IO.StreamWriter(Application.StartupPath + "/config/" + Environment.UserName + ".html", false, Encoding.UTF8);
 				sw.Write(
-					xml.ToString(0, new HSaveOptions { Block = e => e.Name == EName.Div, OmitEndTag = e => true }).Replace("\n", Environment.NewLine));
+					doc.ToString(0, new HSaveOptions { Block = e => e.Name == EName.Div, OmitEndTag = e => true }).Replace("\n", Environment.NewLine));
 			}
 			catch (Exception ex)
 			{

@@ -94,7 +94,7 @@ namespace ZalvaVik
 		/// </summary>
 		static string CommandText(CommandID id)
 		{
-			return id == CommandID.None ? "（なし）" : id.ToText2();
+			return id == CommandID.None ? "（なし）" : id.ToSettingText();
 		}
 
 		void lsvKeys_SelectedIndexChanged(object sender, EventArgs e)

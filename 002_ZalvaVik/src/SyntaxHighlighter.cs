@@ -26,17 +26,17 @@ namespace ZalvaVik
 		/// Indexed by SHSNode.Flags (bit 1 colour, bit 2 inner nodes, bit 4 outer nodes); index 6
 		/// means inner and outer without colour.
 		/// </summary>
-		private static readonly Action<SyntaxHighlighter, SHSNode, string, int>[] ShSwitch = new Action<SyntaxHighlighter, SHSNode, string, int>[8];
+		private static readonly Action<SyntaxHighlighter, SHSNode, string, int>[] ShSwitch = new Action<SyntaxHighlighter, SHSNode, string, int>[(int)SHSNode_Flags.All + 1];
 		static SyntaxHighlighter()
 		{
-			ShSwitch[0] = SH_None;
-			ShSwitch[1] = SH_Color;
-			ShSwitch[2] = SH_Inner;
-			ShSwitch[4] = SH_Outer;
-			ShSwitch[3] = SH_ColorInner;
-			ShSwitch[5] = SH_ColorOuter;
-			ShSwitch[6] = SH_InnerOuter;
-			ShSwitch[7] = SH_All;
+			ShSwitch[(int)SHSNode_Flags.None] = SH_None;
+			ShSwitch[(int)SHSNode_Flags.Color] = SH_Color;
+			ShSwitch[(int)SHSNode_Flags.Inner] = SH_Inner;
+			ShSwitch[(int)SHSNode_Flags.Outer] = SH_Outer;
+			ShSwitch[(int)SHSNode_Flags.ColorInner] = SH_ColorInner;
+			ShSwitch[(int)SHSNode_Flags.ColorOuter] = SH_ColorOuter;
+			ShSwitch[(int)SHSNode_Flags.InnerOuter] = SH_InnerOuter;
+			ShSwitch[(int)SHSNode_Flags.All] = SH_All;
 		}
 		#endregion
 
@@ -79,8 +79,8 @@ namespace ZalvaVik
 			this.target.BeginEditLine += Target_BeginEditLine;
 			this.target.EndEditLine += Target_EndEditLine;
 			shs = source;
-			// SetAllRnage is kept as the default when no range setter is given.
-			this.rangeSetter = rangeSetter ?? SetAllRnage;
+			// SetAllRange is kept as the default when no range setter is given.
+			this.rangeSetter = rangeSetter ?? SetAllRange;
 		}
 
 		void Target_BeginEditLine(ZenvatroRichTextBox sender, LineEditEventArgs e)
@@ -187,7 +187,7 @@ namespace ZalvaVik
 			target.SelectionColor = color;
 		}
 
-		static void SetAllRnage(ref int start, ref int length, string text)
+		static void SetAllRange(ref int start, ref int length, string text)
 		{
 			if (string.IsNullOrWhiteSpace(text.Substring(start, length))) length = 0;
 			else { start = 0; length = text.Length; }
@@ -289,9 +289,9 @@ namespace ZalvaVik
 			// y = InnerNodes.Length > 0
 			// x = OuterNodes.Length > 0
 			Flags = 0;
-			if (Color.A != 0) Flags |= 1;
-			if (InnerNodes.Length > 0) Flags |= 2;
-			if (OuterNodes.Length > 0) Flags |= 4;
+			if (Color.A != 0) Flags |= (byte)SHSNode_Flags.Color;
+			if (InnerNodes.Length > 0) Flags |= (byte)SHSNode_Flags.Inner;
+			if (OuterNodes.Length > 0) Flags |= (byte)SHSNode_Flags.Outer;
 		}
 
 		public override string ToString() { return Regex.ToString() + " " + ColorTranslator.ToHtml(Color); }
@@ -308,7 +308,7 @@ namespace ZalvaVik
 		public SHSNode_Read(string regexString, Color color)
 		{
 			// Singleline lets "." cross newlines, so one pattern can span several lines.
-			Regex = new Regex(regexString, System.Text.RegularExpressions.RegexOptions.Compiled | System.Text.RegularExpressions.RegexOptions.Singleline);
+			Regex = new Regex(regexString, RegexOptions.Compiled | RegexOptions.Singleline);
 			Color = color;
 			InnerNodes = new List<SHSNode_Read>();
 			OuterNodes = new List<SHSNode_Read>();

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace ZalvaVik {
     /// <summary>
     /// Ring buffer of snapshots; bottomIndex is the oldest reachable slot, topIndex the end of redo
-    /// history, nowIndex the current slot, all kept in [0, capaticy).
+    /// history, nowIndex the current slot, all kept in [0, capacity).
     /// </summary>
     class UndoStack<T> where T : class, new() {
 
@@ -13,30 +13,30 @@ namespace ZalvaVik {
         private int bottomIndex;
         private int topIndex;
 
-        private readonly int _capaticy;
+        private readonly int _capacity;
 
-        public UndoStack(int capaticy) {
-            if (capaticy < 1)
-                throw new ArgumentException("capaticyは1以上の整数である必要があります。", "capaticy");
+        public UndoStack(int capacity) {
+            if (capacity < 1)
+                throw new ArgumentException("capacityは1以上の整数である必要があります。", "capacity");
 
-            this.datas = new T[capaticy];
+            this.datas = new T[capacity];
             this.nowIndex = this.bottomIndex = this.topIndex = 0;
-            for (int i = 0; i < capaticy; i++)
+            for (int i = 0; i < capacity; i++)
                 this.datas[i] = new T();
-            this._capaticy = capaticy;
+            this._capacity = capacity;
         }
 
-        public int Capaticy { get { return this._capaticy; } }
+        public int Capacity { get { return this._capacity; } }
 
         /// <summary>
         /// 現在のデータを保存して、次に進めます。
         /// </summary>
         public void Do(T item) {
             this.datas[this.nowIndex] = item;
-            this.nowIndex = (this.nowIndex + 1) % this._capaticy;
+            this.nowIndex = (this.nowIndex + 1) % this._capacity;
             // When the write position catches up with the oldest slot, the oldest snapshot is
-            // dropped; e.g. capaticy 3 leaves at most 2 undo steps.
-            if (this.bottomIndex == this.nowIndex) this.bottomIndex = (this.bottomIndex + 1) % this._capaticy;
+            // dropped; e.g. capacity 3 leaves at most 2 undo steps.
+            if (this.bottomIndex == this.nowIndex) this.bottomIndex = (this.bottomIndex + 1) % this._capacity;
             // Any new step discards the redo history.
             this.topIndex = this.nowIndex;
         }
@@ -45,8 +45,8 @@ namespace ZalvaVik {
         /// 現在のデータを保存せずそのまま次に進めます。
         /// </summary>
         public void Do() {
-            this.nowIndex = (this.nowIndex + 1) % this._capaticy;
-            if (this.bottomIndex == this.nowIndex) this.bottomIndex = (this.bottomIndex + 1) % this._capaticy;
+            this.nowIndex = (this.nowIndex + 1) % this._capacity;
+            if (this.bottomIndex == this.nowIndex) this.bottomIndex = (this.bottomIndex + 1) % this._capacity;
             this.topIndex = this.nowIndex;
         }
 
@@ -55,9 +55,9 @@ namespace ZalvaVik {
         /// </summary>
         public T Undo() {
             if (this.nowIndex == this.bottomIndex) return null;
-            // Adding capaticy before subtracting keeps the index non-negative; e.g. nowIndex 0,
-            // capaticy 5 gives 4.
-            this.nowIndex = (this.nowIndex + this._capaticy - 1) % this._capaticy;
+            // Adding capacity before subtracting keeps the index non-negative; e.g. nowIndex 0,
+            // capacity 5 gives 4.
+            this.nowIndex = (this.nowIndex + this._capacity - 1) % this._capacity;
             return this.datas[this.nowIndex];
         }
 
@@ -69,7 +69,7 @@ namespace ZalvaVik {
             // Redo returns the slot being left, not the one arrived at, so it pairs with the
             // snapshot Undo returned.
             var r = this.datas[this.nowIndex];
-            this.nowIndex = (this.nowIndex + 1) % this._capaticy;
+            this.nowIndex = (this.nowIndex + 1) % this._capacity;
             return r;
         }
 
@@ -105,9 +105,9 @@ namespace ZalvaVik {
         public IEnumerable<string> Source {
             get {
                 yield return string.Format("{0}-{1},{2},", bottomIndex, topIndex, nowIndex);
-                // Walks from oldest to top, wrapping at capaticy; the slot at topIndex itself is
+                // Walks from oldest to top, wrapping at capacity; the slot at topIndex itself is
                 // not listed.
-                for (var i = bottomIndex; i != topIndex; i = (i + 1) % this._capaticy) {
+                for (var i = bottomIndex; i != topIndex; i = (i + 1) % this._capacity) {
                     yield return (i == nowIndex ? "●" : "○") + datas[i];
                 }
             }

@@ -43,7 +43,7 @@ namespace ZalvaVik
 
 		#endregion
 
-		private bool editting;  // 編集中か
+		private bool editing;  // 編集中か
 		private int editLine;  // 編集中の行番号
 		private bool prcsKey;  // IMEの処理状態
 		private EditEventState activeKey;  // Back, Delete, InputKeyのいずれかを保持する。
@@ -56,23 +56,23 @@ namespace ZalvaVik
 		private int oldStart;
 		private string newText;
 
-		bool _eventFlag_;
+		bool _eventFlag;
 		/// <summary>
-		/// Writes are ignored while ZenvatroUpdate holds _efLocked_, so a nested update cannot re-enable
+		/// Writes are ignored while ZenvatroUpdate holds _eventFlagLocked, so a nested update cannot re-enable
 		/// events before the outer one has restored the selection.
 		/// </summary>
 		private bool eventFlag
 		{
-			get { return _eventFlag_; }
+			get { return _eventFlag; }
 			set
 			{
-				if (!_efLocked_)
+				if (!_eventFlagLocked)
 				{
-					_eventFlag_ = value;
+					_eventFlag = value;
 				}
 			}
 		}
-		bool _efLocked_;
+		bool _eventFlagLocked;
 
 		static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
 
@@ -80,7 +80,7 @@ namespace ZalvaVik
 		int dragLength;  // 自分からドラッグドロップしたときの選択文字数
 		int dropIndex;	// ドロップしたキャレット位置
 
-		bool droped;  // ドロップしたということを渡す為のフラグ
+		bool dropped;  // ドロップしたということを渡す為のフラグ
 		bool selfDrop;  // 自分からドラッグしたか
 
 		DragDropEffects effect;
@@ -93,7 +93,7 @@ namespace ZalvaVik
 		public ZenvatroRichTextBox()
 			: base()
 		{
-			this.editting = false;
+			this.editing = false;
 			this.eventFlag = false;
 			this.editLine = 0;
 			this.activeKey = EditEventState.None;
@@ -315,8 +315,8 @@ namespace ZalvaVik
 			// outermost update.
 			eventFlag = false;
 
-			bool outermost = !_efLocked_;
-			_efLocked_ = true;
+			bool outermost = !_eventFlagLocked;
+			_eventFlagLocked = true;
 
 			BeginUpdate();
 			action();
@@ -340,7 +340,7 @@ namespace ZalvaVik
 
 			if (outermost)
 			{
-				_efLocked_ = false;
+				_eventFlagLocked = false;
 
 				// This always leaves events on, even if they were off before the call.
 				eventFlag = true;
@@ -427,7 +427,7 @@ namespace ZalvaVik
 		/// </summary>
 		public void Reset()
 		{
-			editting = false;
+			editing = false;
 			editLine = 0;
 			undoStack.Reset();
 		}
@@ -452,14 +452,14 @@ namespace ZalvaVik
 			if (current.NewText == "\b")
 			{
 				Select(current.Start, 0);
-				PasteWithontUndo(current.OldText);
+				PasteWithoutUndo(current.OldText);
 				Select(current.Start + 1, 0);
 			}
 			else
 			{
 				// Replaces the inserted text with the old text and selects what was restored.
 				Select(current.Start, current.NewText.Length);
-				PasteWithontUndo(current.OldText);
+				PasteWithoutUndo(current.OldText);
 				Select(current.Start, current.OldText.Length);
 			}
 		}
@@ -479,12 +479,12 @@ namespace ZalvaVik
 			{
 				// Redoing a Backspace removes the single character at Start.
 				Select(current.Start, 1);
-				PasteWithontUndo("");
+				PasteWithoutUndo("");
 			}
 			else
 			{
 				Select(current.Start, current.OldText.Length);
-				PasteWithontUndo(current.NewText);
+				PasteWithoutUndo(current.NewText);
 				Select(current.Start + current.NewText.Length, 0);
 			}
 		}
@@ -577,7 +577,7 @@ namespace ZalvaVik
 		/// This does the same as Paste without recording undo, so Undo and Redo can replay entries
 		/// without pushing new ones.
 		/// </summary>
-		private void PasteWithontUndo(string target)
+		private void PasteWithoutUndo(string target)
 		{
 			target = target.Replace("\r", "");
 
@@ -625,9 +625,9 @@ namespace ZalvaVik
 			Select(0, 0);
 			ZenvatroUpdate(() =>
 			{
-				System.IO.StreamReader stamReader = new System.IO.StreamReader(stream, encoding);
+				System.IO.StreamReader streamReader = new System.IO.StreamReader(stream, encoding);
 				SelectAll();
-				SelectedText = stamReader.ReadToEnd();
+				SelectedText = streamReader.ReadToEnd();
 			});
 			OnBeginEditLine(new LineEditEventArgs(0, TextLength));
 			OnEndEditLine(new LineEditEventArgs(0, TextLength));
@@ -730,9 +730,9 @@ namespace ZalvaVik
 						undoStack.Do();
 						// A removed line break joins two lines, so the edited-line tracking is
 						// ended.
-						if (editting && oldText == "\n")
+						if (editing && oldText == "\n")
 						{
-							this.editting = false;
+							this.editing = false;
 						}
 					}
 					// activeKey is cleared because the entry has already been recorded, which
@@ -753,9 +753,9 @@ namespace ZalvaVik
 						undoStack.Current.NewText = "";
 						undoStack.Current.OldText = oldText;
 						undoStack.Do();
-						if (editting && oldText == "\n")
+						if (editing && oldText == "\n")
 						{
-							this.editting = false;
+							this.editing = false;
 						}
 					}
 					activeKey = EditEventState.None;
@@ -765,7 +765,7 @@ namespace ZalvaVik
 
 		private void LineEditBegin()
 		{
-			this.editting = true;
+			this.editing = true;
 			this.editLine = this.GetLineFromCharIndex(SelectionStart);
 			this.OnBeginEditLine(new LineEditEventArgs(
 				this.GetFirstCharIndexFromLine(this.editLine),
@@ -785,7 +785,7 @@ namespace ZalvaVik
 				}
 			});
 			editLine = 0;
-			editting = false;
+			editing = false;
 		}
 		#region メッセージ転送メソッド
 
@@ -884,12 +884,12 @@ namespace ZalvaVik
 		{
 			base.OnSelectionChanged(e);
 			// Events are skipped during internal updates and while a drop is in progress.
-			if (!eventFlag || droped)
+			if (!eventFlag || dropped)
 			{
 				return;
 			}
 			if (SafeSelectionChanged != null) { SafeSelectionChanged(this, e); }
-			if (editting)
+			if (editing)
 			{
 				// Moving the caret or selection off the edited line ends that line's edit and
 				// triggers its re-highlight.
@@ -911,13 +911,13 @@ namespace ZalvaVik
 			base.OnTextChanged(e);
 			prcsKey = false;
 			// A drop records its own undo entry, so the first TextChanged after it is skipped.
-			if (droped)
+			if (dropped)
 			{
-				droped = false;
+				dropped = false;
 				return;
 			}
 			if (!eventFlag) { return; }
-			if (!editting)
+			if (!editing)
 			{
 				LineEditBegin();
 			}
@@ -1071,9 +1071,9 @@ namespace ZalvaVik
 			str = str.Replace("\r", "");
 
 			eventFlag = false;
-			// The droped flag makes OnTextChanged skip this insertion, because the entry is
+			// The dropped flag makes OnTextChanged skip this insertion, because the entry is
 			// recorded just below.
-			droped = true;
+			dropped = true;
 
 			// dropIndex was already shifted by OnQueryContinueDrag when a move removed text in
 			// front of it.

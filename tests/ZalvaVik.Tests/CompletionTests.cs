@@ -14,8 +14,8 @@ namespace ZalvaVik.Tests
 
 		public void Dispose()
 		{
-			Editor.Set(form, "hEditted", false);
-			Editor.Set(form, "sEditted", false);
+			Editor.Set(form, "hEdited", false);
+			Editor.Set(form, "sEdited", false);
 			form.Dispose();
 		}
 

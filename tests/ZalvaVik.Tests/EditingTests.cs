@@ -18,8 +18,8 @@ namespace ZalvaVik.Tests
 
 		public void Dispose()
 		{
-			Editor.Set(form, "hEditted", false);
-			Editor.Set(form, "sEditted", false);
+			Editor.Set(form, "hEdited", false);
+			Editor.Set(form, "sEdited", false);
 			form.Dispose();
 			Directory.Delete(folder, true);
 		}
@@ -42,12 +42,12 @@ namespace ZalvaVik.Tests
 			Editor.Call(form, "tsiEncodings_Click", Editor.Get<ToolStripMenuItem>(form, "tsiShiftJIS"), EventArgs.Empty);
 			Editor.Click(form, "上書き保存");
 			Assert.Equal(Encoding.GetEncoding(932).GetBytes("<p>日本</p>"), File.ReadAllBytes(path));
-			Assert.False(Editor.Get<bool>(form, "hEditted"));
+			Assert.False(Editor.Get<bool>(form, "hEdited"));
 
 			Editor.Get<Label>(form, "lblHtmlFileName").Text = Path.Combine(folder, "gone", "a.html");
 			Editor.Type(form.txtHtml, "x");
 			Assert.Contains("ファイルの保存に失敗しました。", Editor.AnswerMessageBox(DialogResult.OK, () => Editor.Click(form, "上書き保存")));
-			Assert.True(Editor.Get<bool>(form, "hEditted"));
+			Assert.True(Editor.Get<bool>(form, "hEdited"));
 			var closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
 			Editor.AnswerMessageBox(DialogResult.Yes, () => Editor.AnswerMessageBox(DialogResult.OK, () => Editor.Call(form, "EditForm_FormClosing", form, closing)));
 			Assert.True(closing.Cancel);
@@ -60,7 +60,7 @@ namespace ZalvaVik.Tests
 			File.WriteAllText(other, "<p>b</p>");
 			Load(form.txtHtml, "<p>a</p>");
 			Editor.Type(form.txtHtml, "x");
-			Assert.True(Editor.Get<bool>(form, "hEditted"));
+			Assert.True(Editor.Get<bool>(form, "hEdited"));
 			Editor.OpenFolder(form, folder);
 			var node = Editor.Node(form, other);
 			var text = Editor.AnswerMessageBox(DialogResult.Cancel, () => Editor.Call(form, "FileOpen", node, null));
@@ -209,7 +209,7 @@ namespace ZalvaVik.Tests
 			Assert.Contains("\n\t\t<DIV style=\"text-align: center;\">\n\t\t\tc\n\t\t</div>", text);
 			Assert.Contains("\n\t\t\t<LI>a\n", text);
 			Assert.Contains("<SPAN style=\" font-size: medium; color: red;\">x</span>", text);
-			Assert.True(Editor.Get<bool>(form, "hEditted"));
+			Assert.True(Editor.Get<bool>(form, "hEdited"));
 		}
 
 		[Fact]

@@ -62,7 +62,7 @@ namespace ZalvaVik.Tests
 			Assert.Equal(SaveFormat.ElementNameToUpper, Options.HtmlFormat.FormatType);
 			Assert.Equal(IndentType.TabChar, Options.HtmlFormat.IndentType);
 			Assert.Equal(new EName[] { "div" }, Options.Block);
-			Assert.Equal("b", Options.ShortCutCommands[Keys.Q].ToText2());
+			Assert.Equal("b", Options.ShortCutCommands[Keys.Q].ToSettingText());
 			Assert.Equal(CommandID.整形, Options.ShortCutCommands[Keys.W]);
 			Assert.Equal(CommandID.上書き保存, Options.ShortCutCommands[Keys.S]);
 			Assert.True(Options.FontConvert);

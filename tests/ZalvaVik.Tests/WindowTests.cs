@@ -16,7 +16,7 @@ namespace ZalvaVik.Tests
 
 		public void Dispose()
 		{
-			Editor.Set(form, "hEditted", false);
+			Editor.Set(form, "hEdited", false);
 			form.Dispose();
 		}
 
@@ -108,7 +108,7 @@ namespace ZalvaVik.Tests
 				dialog.Controls.OfType<ComboBox>().Single().SelectedIndex = 0;
 				dialog.Controls.OfType<Button>().Single(b => b.Text == "キャンセル").PerformClick();
 			}, () => Editor.Click(form, "ショートカットキーの編集"));
-			Assert.Equal("b", Options.ShortCutCommands[Keys.Q].ToText2());
+			Assert.Equal("b", Options.ShortCutCommands[Keys.Q].ToSettingText());
 		}
 
 		[Fact]
