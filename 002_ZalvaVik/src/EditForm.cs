@@ -1170,6 +1170,11 @@ namespace ZalvaVik {
 		/// HTMLを整形
 		/// </summary>
 		void 整形(object sender, EventArgs e) {
+			txtHtml.BeginUpdate();
+			// The text is replaced by select-all and paste instead of setting Text, so the change
+			// stays in the box's undo history. Selecting first also ends an open line edit, whose
+			// handler would otherwise parse the text again over the converted document.
+			txtHtml.SelectAll();
 			//文書の変換
 			ParseHtml();
 			//center要素をdiv要素に変換
@@ -1251,10 +1256,6 @@ namespace ZalvaVik {
 				}
 			}
 
-			txtHtml.BeginUpdate();
-			// The text is replaced by select-all and paste instead of setting Text, so the change
-			// stays in the box's undo history.
-			txtHtml.SelectAll();
 			// Documents with an XML declaration are pasted without formatting. FormatType is put
 			// back afterwards because Options.HtmlFormat is shared with every other format call.
 			if (hDoc.Element("?xml") != null) {

@@ -203,7 +203,9 @@ namespace ZalvaVik.Tests
 			Options.Omittable = new Zenvatro.Html.EName[] { "li" };
 			Options.FontConvert = true;
 			Options.CenterConvert = true;
-			Load(form.txtHtml, "<html><body><center>c</center><ul><li>a</li></ul><p><font size=\"4\" color=\"red\">x</font></p></body></html>");
+			Load(form.txtHtml, "<html><body><center>c</center><ul><li>a</li></ul><p><font size=\"4\" color=\"red\">x</font></p></body>\n</html>");
+			form.txtHtml.Select(form.txtHtml.TextLength, 0);
+			Editor.Type(form.txtHtml, " ");
 			Editor.Click(form, "整形");
 			var text = form.txtHtml.Text;
 			Assert.Contains("\n\t\t<DIV style=\"text-align: center;\">\n\t\t\tc\n\t\t</div>", text);
