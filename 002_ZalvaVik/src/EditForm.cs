@@ -537,7 +537,7 @@ namespace ZalvaVik {
 			if (!Options.CssAutoLoad)
 				return;
 			var doc = HDocument.Parse(txtHtml.Text);
-			var link = doc.Root.Element(EName.Head).Elements(EName.Link).FirstOrDefault((Func<HElement, bool>)new Zenvatro.Css.SSelector("[rel='stylesheet'][href]"));
+			var link = doc.Root?.Element(EName.Head)?.Elements(EName.Link).FirstOrDefault((Func<HElement, bool>)new Zenvatro.Css.SSelector("[rel='stylesheet'][href]"));
 			if (link == null)
 				return;
 			Application.DoEvents();

@@ -80,6 +80,11 @@ namespace ZalvaVik.Tests
 			Editor.Call(form, "FileOpen", Editor.Node(form, Path.Combine(site, "index.html")), null);
 			Assert.Equal(Path.Combine(site, "css", "style.css"), Editor.Get<Label>(form, "lblCssFileName").Text);
 			Assert.Contains("color: red;", form.txtCss.Text);
+
+			// HTML allows the head to be left out: such a page has no link and opens as any other.
+			File.WriteAllText(Path.Combine(site, "nohead.html"), "<html>\n<body>\n<p>no head</p>\n</body>\n</html>");
+			Editor.Call(form, "LoadHtmlFile", Path.Combine(site, "nohead.html"), null);
+			Assert.Contains("<p>no head</p>", form.txtHtml.Text);
 		}
 
 		[Fact]
